@@ -1,7 +1,7 @@
 using System;
 using vc = Thought.vCards;
 using Microsoft.Win32;
-using FirebirdSql.Data.Firebird;
+using FirebirdSql.Data.FirebirdClient;
 using Outlook = Microsoft.Office.Interop.Outlook;
 using System.Data;
 using System.Data.Common;

@@ -204,15 +204,15 @@ namespace EZContactBook {
 			FieldMap.Add("Company Country", "w_country");
 			FieldMap.Add("Notes", "notes");
 			FieldMap.Add("Last Modified", "last_modified");
-			this.AvailableColumns = "Name,Phone No,Cell,Email,Add.Email,Web Page,Address 1,";
-			this.AvailableColumns += "Address 2,City,State/Province,ZIP/Postal Code,Country,";
-			this.AvailableColumns += "Birthday,Title,Company,Department,Bus. Phone 1,Ext.,";
-			this.AvailableColumns += "Bus. Phone 2,Bus. Cell,Fax,Bus. Email,";
-			this.AvailableColumns += "Company Web Page,Company Address 1,Company Address 2,";
-			this.AvailableColumns += "Company City,Company State/Province,Company ZIP/Postal Code,Company Country,";
+			AvailableColumns = "Name,Phone No,Cell,Email,Add.Email,Web Page,Address 1,";
+			AvailableColumns += "Address 2,City,State/Province,ZIP/Postal Code,Country,";
+			AvailableColumns += "Birthday,Title,Company,Department,Bus. Phone 1,Ext.,";
+			AvailableColumns += "Bus. Phone 2,Bus. Cell,Fax,Bus. Email,";
+			AvailableColumns += "Company Web Page,Company Address 1,Company Address 2,";
+			AvailableColumns += "Company City,Company State/Province,Company ZIP/Postal Code,Company Country,";
 			// Only the captions listed in AvailableColumns can be chosen as grid columns; First
 			// Name, Last Name and Notes are left out.
-			this.DefaultVisibleFields = "fullname,h_phone_no,h_cell_no";
+			DefaultVisibleFields = "fullname,h_phone_no,h_cell_no";
 		}
 
 		/// <summary>
@@ -244,8 +244,8 @@ namespace EZContactBook {
 				tagStart = "<span style='background-color: #FFFF00'>";
 				tagEnd = "</span>";
 			} else {
-				tagStart = this.startTag;
-				tagEnd = this.endTag;
+				tagStart = startTag;
+				tagEnd = endTag;
 			}
 			// A known match position and length, which the phone-number path supplies, highlights
 			// exactly that span. Otherwise every case-insensitive occurrence of strSearch is
@@ -274,7 +274,7 @@ namespace EZContactBook {
 		}
 		
 		private void AddHTMLLine(VCLClasses.TStringList aList, string aName, string aValue) {
-			aList.Add(this.strHTMLIndent + aName + " : <b> " + aValue + "</b><br>");
+			aList.Add(strHTMLIndent + aName + " : <b> " + aValue + "</b><br>");
 		}
 		
 		void ResetDetails() {
@@ -413,10 +413,10 @@ namespace EZContactBook {
 					T = "";
 					while (S.IndexOf("\n") > -1) {
 						L = UUtils.CutStrToken(ref S, ref T, "\n");
-						AList.Add(this.strHTMLIndent + HighlightSearchToken(L, true, -1, 0) + "<br>");
+						AList.Add(strHTMLIndent + HighlightSearchToken(L, true, -1, 0) + "<br>");
 					}
 					if (UUtils.NotEmpty(S)) {
-						AList.Add(this.strHTMLIndent + HighlightSearchToken(S, true, -1, 0) + "<br>");
+						AList.Add(strHTMLIndent + HighlightSearchToken(S, true, -1, 0) + "<br>");
 					}
 				}
 			}
@@ -535,7 +535,7 @@ namespace EZContactBook {
 			this.timer1.Enabled = true;
 			this.timBDays_Tick(this, null);
 			this.timBDays.Enabled = true;
-			if (this.slGroups.Count == 0) {
+			if (slGroups.Count == 0) {
 				MessageBox.Show("Program database is now empty." + Environment.NewLine + Environment.NewLine +
 				                "To start adding contacts, please create at least one new group" +
 				                Environment.NewLine + "(click File -> New group).", "Welcome to E-Z Contact Book",
@@ -614,9 +614,9 @@ namespace EZContactBook {
 				}
 				if (nd != null) {
 					string GN = nd.Text;
-					int index = this.groups.IndexOfKey(GN);
+					int index = groups.IndexOfKey(GN);
 					if (index > -1) {
-						this.CurrentGroupID = this.groups.Values[index];
+						this.CurrentGroupID = groups.Values[index];
 					}
 				}
 			}
@@ -659,9 +659,9 @@ namespace EZContactBook {
 		}
 		
 		void SelectGroupByID(int AGroupID) {
-			int index = this.groups.IndexOfValue(AGroupID);
+			int index = groups.IndexOfValue(AGroupID);
 			if (index > -1) {
-				string S = this.groups.Keys[index];
+				string S = groups.Keys[index];
 				TreeNodeCollection tn = this.tvCategories.Nodes;
 				if (tn.Count > 0) {
 					// Group nodes sit under a single root when one is present, so the search moves
@@ -743,8 +743,8 @@ namespace EZContactBook {
 					iDelPos = r.Index;
 				}
 				S = S.Substring(0, S.Length - 1);
-				this.cmdQuery.CommandText = "DELETE FROM contacts WHERE id IN (" + S + ")";
-				this.cmdQuery.ExecuteNonQuery();
+				cmdQuery.CommandText = "DELETE FROM contacts WHERE id IN (" + S + ")";
+				cmdQuery.ExecuteNonQuery();
 				this.ReopenContacts();
 				if (this.dataGridView1.RowCount > 0) {
 					// Selection is restored only while that position still exists in the reloaded

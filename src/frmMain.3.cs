@@ -8,10 +8,9 @@ namespace EZContactBook
     using System.Drawing.Printing;
     using System.IO;
     using System.Windows.Forms;
-    using Utility;
     using Outlook = Microsoft.Office.Interop.Outlook;
 
-    using FirebirdSql.Data.Firebird;
+    using FirebirdSql.Data.FirebirdClient;
 
     using VCLClasses;
 
@@ -21,7 +20,6 @@ namespace EZContactBook
 
     using LumenWorks.Framework.IO.Csv;
 
-    using EZContactBook.Utility;
     
     public partial class frmMain : Form
     {

@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using System.Data;
 using System.Linq;
+using Outlook = Microsoft.Office.Interop.Outlook;
 
 using Crad.Windows.Forms.Actions;
 
@@ -13,7 +14,7 @@ using Thought.vCards;
 using SKYPE4COMLib;
 
 using System.Data.SqlTypes;
-using FirebirdSql.Data.Firebird;
+using FirebirdSql.Data.FirebirdClient;
 
 using LumenWorks.Framework.IO.Csv;
 
@@ -21,14 +22,6 @@ namespace EZContactBook
 {
     public partial class frmMain : Form
 	{
-		public static string MsgLF;
-		public static SortedList<string, int> groups;
-		public static SortedList<string, int> groupsUpper;
-		public static UUtils u;
-		public static Dictionary<string, string> FieldMap;
-		public static VCLClasses.TStringList slNotLinkedTargetFields;
-		public static VCLClasses.TStringList slImportMap;
-		public static VCLClasses.TStringList slNotLinkedSourceFields;
 
 		private void actExportToOutlook_Execute(object sender, System.EventArgs e)
 		{

@@ -11,22 +11,19 @@ using System.IO;
 using System.Globalization;
 using System.Collections;
 
-using FirebirdSql.Data.Firebird;
+using FirebirdSql.Data.FirebirdClient;
 using Crad.Windows.Forms.Actions;
 using VCLClasses;
 using SKYPE4COMLib;
 using Microsoft.Win32;
 using LumenWorks.Framework.IO.Csv;
 using Thought.vCards;
-using Outlook;
 #endregion
 
 namespace EZContactBook
 {
  	public partial class frmMain : Form
 	{
-		public static string MsgLF;
-		public static SortedList<string, int> groups;
 		
 		private void menuStripMain_ItemClicked(object sender, ToolStripItemClickedEventArgs e)
 		{

@@ -8,9 +8,7 @@ using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using System.Web;
-using cc = EZContactBook.AppConstants;
 using Microsoft.Win32;
-using nsMaps;
 
 namespace EZContactBook
 {

@@ -4,21 +4,18 @@ using System.Collections;
 using Microsoft.VisualBasic;
 using System.Collections.Generic;
 using System.IO.Compression;
-using VCardAdapter;
 using Thought.vCards;
 using Microsoft.Win32;
 using OL = Microsoft.Office.Interop.Outlook;
-using EZContactBook_Net;
 using System.Net.NetworkInformation;
 using VCLClasses;
 using System.Data.Sql;
 using System.Data.SqlClient;
 using Microsoft.Office.Interop;
 using Res = EZContactBook.Properties.Resources;
-using ResEn = EZContactBook.Properties.Resources.En;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Xml.Serialization;
-using FirebirdSql.Data.Firebird;
+using FirebirdSql.Data.FirebirdClient;
 using static VCLClasses.Global;
 
 namespace EZContactBook

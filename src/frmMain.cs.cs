@@ -12,7 +12,7 @@ using System . Net . Mail ;
 using System . Runtime . InteropServices ;
 using System . Diagnostics ;
 using Microsoft . Win32 ;
-using FirebirdSql . Data . Firebird ;
+using FirebirdSql . Data . FirebirdClient ;
 using System . Resources ;
 using System . Globalization ;
 using VCLClasses ;
@@ -409,7 +409,7 @@ namespace EZContactBook
 				IDContact = ( int ) dr [ "id" ] ;
 				BirthDay = ( DateTime ) dr [ "b_day" ] ;
 				ReminderDays = UUtils . GetIntValue ( dr [ "b_day_remind_days" ] ) ;
-				DaysBeforeNextBirthday = utils . GetDaysBetween ( BirthDay , DateTime . Today ) ;
+				DaysBeforeNextBirthday = u . GetDaysBetween ( BirthDay , DateTime . Today ) ;
 				// The limit of -5 days must match the "was N days ago" range in CheckBirthdays.
 				// Together they mean a birthday is reported for at most five days after it has
 				// passed.
@@ -421,7 +421,7 @@ namespace EZContactBook
 			}
 
 			if ( ListIDs . Count > 0 ) {
-				string s1 = utils . JoinWithSeparator ( ListIDs , "," ) ;
+				string s1 = u . JoinWithSeparator ( ListIDs , "," ) ;
 				StopReminders ( s1 ) ;
 			}
 		}
@@ -488,7 +488,7 @@ namespace EZContactBook
 					}
 				}
 				ReminderDays = UUtils . GetIntValue ( dr [ "b_day_remind_days" ] ) ;
-				DaysBeforeNextBirthday = utils . GetDaysBetween ( BirthDay , DateTime . Today ) ;
+				DaysBeforeNextBirthday = u . GetDaysBetween ( BirthDay , DateTime . Today ) ;
 				FullName = ( string ) dr [ "fullname" ] ;
 				// Birthdays from 1 to 5 days ago. The bound has to stay in step with the -5 in
 				// ResetOutdatedFlags.
@@ -530,7 +530,7 @@ namespace EZContactBook
 				// now are marked as stopped instead of shown, and the flag is cleared so that
 				// later ticks notify again.
 				if ( DoNotNotify ) {
-					string s1 = utils . JoinWithSeparator ( ListIDs , "," ) ;
+					string s1 = u . JoinWithSeparator ( ListIDs , "," ) ;
 					StopReminders ( s1 ) ;
 					DoNotNotify = false ;
 				}
@@ -538,7 +538,7 @@ namespace EZContactBook
 					// taskbarNotifier stays null when the skin images could not be found, and then
 					// no popup is shown.
 					if ( taskbarNotifier != null ) {
-						taskbarNotifier . Show ( "E-Z ContactBook Reminder" , utils . JoinWithSeparator ( ListContent , Environment . NewLine ) , 400 , 3000 , 400 ) ;
+						taskbarNotifier . Show ( "E-Z ContactBook Reminder" , u . JoinWithSeparator ( ListContent , Environment . NewLine ) , 400 , 3000 , 400 ) ;
 					}
 				}
 			}
@@ -572,7 +572,7 @@ namespace EZContactBook
 		/// </summary>
 		private void DoNotNotifyDialog ( )
 		{
-			DialogResult dr = MessageBox . Show ( "Stop notifying on birthday of " + utils . JoinWithSeparator ( NotifyListNames , ", " ) + "?" + Environment . NewLine + Environment . NewLine + "It will reset a notification flag, and you won't see this notification until next year" , "Confirm" , MessageBoxButtons . YesNo , MessageBoxIcon . Question , MessageBoxDefaultButton . Button2 ) ;
+			DialogResult dr = MessageBox . Show ( "Stop notifying on birthday of " + u . JoinWithSeparator ( NotifyListNames , ", " ) + "?" + Environment . NewLine + Environment . NewLine + "It will reset a notification flag, and you won't see this notification until next year" , "Confirm" , MessageBoxButtons . YesNo , MessageBoxIcon . Question , MessageBoxDefaultButton . Button2 ) ;
 			if ( dr == DialogResult . Yes ) {
 				DoNotNotify = true ;
 				CheckBirthdays ( ) ;
@@ -647,7 +647,7 @@ namespace EZContactBook
 			// The country is read before the list is filled. It is only added after the address
 			// lines, and only for complete international data.
 			string s11 ;
-			if ( AAddressType == AddressType . adHome ) {
+			if ( AAddressType == AddressType . Personal ) {
 				s11 = AContact . HomeCountry . ToUpper ( ) ;
 			}
 			else {
@@ -658,7 +658,7 @@ namespace EZContactBook
 				AContactDataList . Add ( AContact . FullName ) ;
 			}
 
-			if ( AAddressType == AddressType . adHome ) {
+			if ( AAddressType == AddressType . Personal ) {
 				if ( UUtils . NotEmpty ( AContact . HomeStreetAddress1 ) ) {
 					AContactDataList . Add ( AContact . HomeStreetAddress1 ) ;
 				}
