@@ -1,0 +1,44 @@
+using System.IO;
+using System.Windows.Forms;
+using FirebirdSql.Data.FirebirdClient;
+using Xunit;
+
+namespace EZContactBook.Tests
+{
+    public class StartTests
+    {
+        [Fact]
+        public void FirstStartCopiesTheTemplateAndLoadsTheGroups()
+        {
+            using (frmMain main = TestApp.Start())
+            {
+                Assert.True(File.Exists(Path.Combine(TestApp.UserFolder, "E-Z Contact Book", "CONTACTS.FDB")));
+                TreeView tree = TestApp.Get<TreeView>(main, "tvCategories");
+                Assert.Equal("All Contacts", tree.Nodes[0].Text);
+                Assert.Equal("To add contacts, create at least one new group", tree.Nodes[0].ToolTipText);
+
+                TestApp.Scalar("INSERT INTO category (category, is_business) VALUES ('Friends', FALSE) RETURNING id");
+                frmMain.GetGroupList();
+                Assert.Equal(1, frmMain.slGroups.Count);
+                Assert.Equal("Friends", ((Group)frmMain.slGroups.Objects(0)).Name);
+            }
+        }
+
+        [Fact]
+        public void UpdateSchemaIfNeededAddsIsBusiness()
+        {
+            TestApp.Messages.Clear();
+            string file = Path.GetTempFileName();
+            File.Copy(Path.Combine(Application.StartupPath, "CONTACTS.FDB"), file, true);
+            using (frmMain main = new frmMain())
+            using (var conn = (FbConnection)TestApp.Call(main, "GetDatabaseConnection", file))
+            {
+                conn.Open();
+                var cmd = new FbCommand("", conn);
+                Assert.False((bool)TestApp.Call(main, "IsBusinessColumnExist", cmd));
+                TestApp.Call(main, "UpdateSchemaIfNeeded", cmd);
+                Assert.True((bool)TestApp.Call(main, "IsBusinessColumnExist", cmd));
+            }
+        }
+    }
+}

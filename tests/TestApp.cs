@@ -1,0 +1,82 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace EZContactBook.Tests
+{
+    /// <summary>Starts frmMain as Program does, against an empty user folder, and answers the
+    /// modal dialogs it opens.</summary>
+    static class TestApp
+    {
+        public static string UserFolder;
+        /// <summary>What each modal dialog is answered with.</summary>
+        public static Func<Form, DialogResult> Answer;
+        /// <summary>The texts of the message boxes answered so far.</summary>
+        public static readonly List<string> Messages = new List<string>();
+        private static Timer timer;
+        private const BindingFlags All = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
+
+        /// <summary>The program opens its files next to the .exe, which in a test run is the test
+        /// host's: they are put there from the test's output folder.</summary>
+        static TestApp()
+        {
+            string output = AppDomain.CurrentDomain.BaseDirectory;
+            foreach (string name in new[] { "CONTACTS.FDB", "skin.bmp", "close.bmp", "Envelope.rtf" })
+                File.Copy(Path.Combine(output, name), Path.Combine(Application.StartupPath, name), true);
+        }
+
+        public static frmMain Start()
+        {
+            UserFolder = Path.Combine(Path.GetTempPath(), "ezcb-" + Guid.NewGuid().ToString("N"));
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", UserFolder);
+            AnswerDialogs(f => DialogResult.OK);
+            frmMain main = new frmMain();
+            main.Show();
+            Application.DoEvents();
+            Messages.Clear();
+            return main;
+        }
+
+        public static void AnswerDialogs(Func<Form, DialogResult> answer)
+        {
+            Answer = answer;
+            if (timer != null) timer.Dispose();
+            timer = new Timer { Interval = 50 };
+            timer.Tick += delegate
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
+                    if (f.Modal && f.Visible)
+                    {
+                        FieldInfo text = f.GetType().GetField("msgbox_text", All);
+                        if (text != null) Messages.Add((string)text.GetValue(f));
+                        f.DialogResult = Answer(f);
+                    }
+            };
+            timer.Start();
+        }
+
+        public static object Call(object target, string name, params object[] args)
+        {
+            Type type = target as Type ?? target.GetType();
+            return type.GetMethod(name, All).Invoke(target is Type ? null : target, args);
+        }
+
+        public static T Get<T>(object target, string name)
+        {
+            return (T)target.GetType().GetField(name, All).GetValue(target);
+        }
+
+        public static int Scalar(string sql)
+        {
+            frmMain.cmdQuery.Parameters.Clear();
+            frmMain.cmdQuery.CommandText = sql;
+            return Convert.ToInt32(frmMain.cmdQuery.ExecuteScalar());
+        }
+    }
+}
