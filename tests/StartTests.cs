@@ -8,9 +8,10 @@ namespace EZContactBook.Tests
     public class StartTests
     {
         [Fact]
-        public void FirstStartCopiesTheTemplateAndLoadsTheGroups()
+        public void FirstStartCopiesTheTemplateAndLoadsTheGroups() => TestApp.Run(() =>
         {
-            using (frmMain main = TestApp.Start())
+            frmMain main = TestApp.Start();
+            try
             {
                 Assert.True(File.Exists(Path.Combine(TestApp.UserFolder, "E-Z Contact Book", "CONTACTS.FDB")));
                 TreeView tree = TestApp.Get<TreeView>(main, "tvCategories");
@@ -22,12 +23,15 @@ namespace EZContactBook.Tests
                 Assert.Equal(1, frmMain.slGroups.Count);
                 Assert.Equal("Friends", ((Group)frmMain.slGroups.Objects(0)).Name);
             }
-        }
+            finally
+            {
+                TestApp.Stop(main);
+            }
+        });
 
         [Fact]
-        public void UpdateSchemaIfNeededAddsIsBusiness()
+        public void UpdateSchemaIfNeededAddsIsBusiness() => TestApp.Run(() =>
         {
-            TestApp.Messages.Clear();
             string file = Path.GetTempFileName();
             File.Copy(Path.Combine(Application.StartupPath, "CONTACTS.FDB"), file, true);
             using (frmMain main = new frmMain())
@@ -39,6 +43,6 @@ namespace EZContactBook.Tests
                 TestApp.Call(main, "UpdateSchemaIfNeeded", cmd);
                 Assert.True((bool)TestApp.Call(main, "IsBusinessColumnExist", cmd));
             }
-        }
+        });
     }
 }

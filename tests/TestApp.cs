@@ -28,7 +28,30 @@ namespace EZContactBook.Tests
         {
             string output = AppDomain.CurrentDomain.BaseDirectory;
             foreach (string name in new[] { "CONTACTS.FDB", "skin.bmp", "close.bmp", "Envelope.rtf" })
-                File.Copy(Path.Combine(output, name), Path.Combine(Application.StartupPath, name), true);
+            {
+                string source = Path.Combine(output, name), target = Path.Combine(Application.StartupPath, name);
+                if (File.GetLastWriteTimeUtc(source) > File.GetLastWriteTimeUtc(target))
+                    File.Copy(source, target, true);
+            }
+            var thread = new System.Threading.Thread(() => { foreach (Action a in work.GetConsumingEnumerable()) a(); });
+            thread.IsBackground = true;
+            thread.SetApartmentState(System.Threading.ApartmentState.STA);
+            thread.Start();
+        }
+
+        private static readonly System.Collections.Concurrent.BlockingCollection<Action> work = new System.Collections.Concurrent.BlockingCollection<Action>();
+
+        /// <summary>Runs a test's body on the one thread that all the windows of the test run
+        /// live on, and rethrows what it throws.</summary>
+        public static void Run(Action body)
+        {
+            Exception error = null;
+            using (var done = new System.Threading.ManualResetEventSlim())
+            {
+                work.Add(() => { try { body(); } catch (Exception e) { error = e; } finally { done.Set(); } });
+                done.Wait();
+            }
+            if (error != null) throw new TargetInvocationException(error.Message, error);
         }
 
         public static frmMain Start()
@@ -41,6 +64,13 @@ namespace EZContactBook.Tests
             Application.DoEvents();
             Messages.Clear();
             return main;
+        }
+
+        /// <summary>Closes the program's database connection, as closing the window does.</summary>
+        public static void Stop(frmMain main)
+        {
+            main.Dispose();
+            frmMain.conn.Close();
         }
 
         public static void AnswerDialogs(Func<Form, DialogResult> answer)
