@@ -1,3 +1,5 @@
+using System;
+using System.ComponentModel;
 using System.Windows.Forms;
 
 namespace EZContactBook
@@ -41,9 +43,38 @@ namespace EZContactBook
         public MyTreeView() { DoubleBuffered = true; }
     }
 
-    /// <summary>The contacts grid; double-buffered so the highlighted cells do not flicker.</summary>
+    /// <summary>The contacts grid; double-buffered so the highlighted cells do not flicker. It
+    /// binds its columns again when the bound table gets its columns after the binding (the
+    /// contacts table is bound empty and filled by the first query), which Mono's grid does
+    /// not do by itself.</summary>
     public class MyDataGridView : DataGridView
     {
+        private IBindingList boundList;
+        private bool schemaChanged;
+
         public MyDataGridView() { DoubleBuffered = true; }
+
+        protected override void OnDataSourceChanged(EventArgs e)
+        {
+            base.OnDataSourceChanged(e);
+            if (boundList != null) boundList.ListChanged -= BoundListChanged;
+            boundList = DataSource as IBindingList;
+            if (boundList != null) boundList.ListChanged += BoundListChanged;
+        }
+
+        private void BoundListChanged(object sender, ListChangedEventArgs e)
+        {
+            if (e.ListChangedType == ListChangedType.PropertyDescriptorAdded || e.ListChangedType == ListChangedType.PropertyDescriptorDeleted || e.ListChangedType == ListChangedType.PropertyDescriptorChanged)
+            {
+                schemaChanged = true;
+            }
+            else if (schemaChanged)
+            {
+                schemaChanged = false;
+                object source = DataSource;
+                DataSource = null;
+                DataSource = source;
+            }
+        }
     }
 }

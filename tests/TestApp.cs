@@ -59,6 +59,7 @@ namespace EZContactBook.Tests
             UserFolder = Path.Combine(Path.GetTempPath(), "ezcb-" + Guid.NewGuid().ToString("N"));
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", UserFolder);
             AnswerDialogs(f => DialogResult.OK);
+            EZContactBook.Properties.Settings.Default.Reset();
             frmMain main = new frmMain();
             main.Show();
             Application.DoEvents();

@@ -13,6 +13,17 @@ namespace EZContactBook.Properties
             get { return defaultInstance; }
         }
 
+        /// <summary>Every value is read before saving: Mono writes the settings not read in this
+        /// run as empty.</summary>
+        public override void Save()
+        {
+            foreach (SettingsProperty property in Properties)
+            {
+                object value = this[property.Name];
+            }
+            base.Save();
+        }
+
         [UserScopedSetting]
         public System.Collections.Specialized.StringCollection grid_columns
         {
