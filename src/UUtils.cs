@@ -924,7 +924,7 @@ namespace EZContactBook
     /// <returns>Days beteewn two dates</returns>
     public int GetDaysBetween(DateTime ADate1, DateTime ADate2)
     {
-      int rez = ADate1.DayOfYear - ADate2.DayOfYear;
+      int rez = ADate1.AddYears(ADate2.Year - ADate1.Year).DayOfYear - ADate2.DayOfYear;
       return rez;
     }
 

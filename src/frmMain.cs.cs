@@ -384,9 +384,9 @@ namespace EZContactBook
 
 		#region Birthday & Reminders
 		/// <summary>
-		/// Turns on the stop flag for reminders that have gone out of date. A contact qualifies
-		/// when the next birthday is further away than its reminder window, or when the birthday
-		/// was more than 5 days ago.
+		/// Clears the stop flag of reminders that have gone out of date, so the next birthday is
+		/// reminded again. A contact qualifies when the next birthday is further away than its
+		/// reminder window, or when the birthday was more than 5 days ago.
 		/// </summary>
 		private void ResetOutdatedFlags ( )
 		{
@@ -394,8 +394,6 @@ namespace EZContactBook
 			string s = "SELECT id, first_name, last_name, b_day, b_day_remind_days, b_day_remind_stop" ;
 			s += " FROM contacts" ;
 			s += " WHERE b_day_known = 1" ;
-			// The query selects rows that already have b_day_remind_stop = 1, and StopReminders
-			// sets the same value again.
 			s += " AND b_day_remind_stop = 1" ;
 			cmdQuery . CommandText = s ;
 			tblTemp . Clear ( ) ;
@@ -421,9 +419,18 @@ namespace EZContactBook
 			}
 
 			if ( ListIDs . Count > 0 ) {
-				string s1 = u . JoinWithSeparator ( ListIDs , "," ) ;
-				StopReminders ( s1 ) ;
+				ResumeReminders ( ListIDs ) ;
 			}
+		}
+
+		private void ResumeReminders ( List<string> AContactIDs )
+		{
+			cmdQuery . Parameters . Clear ( ) ;
+			cmdQuery . CommandText = "UPDATE contacts SET b_day_remind_stop = 0 WHERE id IN (" + String . Join ( "," , AContactIDs . ConvertAll ( id => "?" ) ) + ")" ;
+			foreach ( string id in AContactIDs ) {
+				cmdQuery . Parameters . Add ( "id" , FbDbType . Integer ) . Value = int . Parse ( id ) ;
+			}
+			cmdQuery . ExecuteNonQuery ( ) ;
 		}
 
 		/// <summary>
@@ -508,11 +515,9 @@ namespace EZContactBook
 					NotifyListNames . Add ( FullName ) ;
 				}
 				else if ( DaysBeforeNextBirthday > 0 && DaysBeforeNextBirthday <= ReminderDays ) {
-					// For a year-1 birthday the year is moved to the current one so the weekday
-					// printed in NextBirthday is right. The age has already been worked out above.
-					if ( BirthDay . Year == 1 ) {
-						BirthDay = BirthDay . AddYears ( DateTime . Today . Year - 1 ) ;
-					}
+					// The birthday is moved to the current year so the weekday printed in
+					// NextBirthday is right. The age has already been worked out above.
+					BirthDay = BirthDay . AddYears ( DateTime . Today . Year - BirthDay . Year ) ;
 					NextBirthday = String . Format ( "{0:dddd, MMMM d}" , BirthDay ) ;
 					if ( DaysBeforeNextBirthday == 1 ) {
 						ListContent . Add ( "  " + FullName + " birthday " + Years + "is tomorrow, " + NextBirthday ) ;
