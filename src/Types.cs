@@ -50,7 +50,6 @@ namespace EZContactBook
     public class MyDataGridView : DataGridView
     {
         private IBindingList boundList;
-        private bool schemaChanged;
 
         public MyDataGridView() { DoubleBuffered = true; }
 
@@ -66,11 +65,6 @@ namespace EZContactBook
         {
             if (e.ListChangedType == ListChangedType.PropertyDescriptorAdded || e.ListChangedType == ListChangedType.PropertyDescriptorDeleted || e.ListChangedType == ListChangedType.PropertyDescriptorChanged)
             {
-                schemaChanged = true;
-            }
-            else if (schemaChanged)
-            {
-                schemaChanged = false;
                 object source = DataSource;
                 DataSource = null;
                 DataSource = source;

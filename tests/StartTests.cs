@@ -18,10 +18,15 @@ namespace EZContactBook.Tests
                 Assert.Equal("All Contacts", tree.Nodes[0].Text);
                 Assert.Equal("To add contacts, create at least one new group", tree.Nodes[0].ToolTipText);
 
-                TestApp.Scalar("INSERT INTO category (category, is_business) VALUES ('Friends', FALSE) RETURNING id");
+                int friends = TestApp.Scalar("INSERT INTO category (category, is_business) VALUES ('Friends', FALSE) RETURNING id");
+                MainWindowTests.AddContact(friends, "Ann", "Lee");
                 frmMain.GetGroupList();
                 Assert.Equal(1, frmMain.slGroups.Count);
                 Assert.Equal("Friends", ((Group)frmMain.slGroups.Objects(0)).Name);
+                TestApp.Call(main, "BuildTreeView", "");
+                MainWindowTests.SelectGroup(main, null);
+                Assert.Equal("Ann Lee", MainWindowTests.Grid(main).Rows[0].Cells["fullname"].Value);
+                Assert.Empty(TestApp.Messages);
             }
             finally
             {
