@@ -46,7 +46,7 @@ namespace EZContactBook
 
         protected T Add<T>(T control) where T : Control
         {
-            control.AutoSize = !(control is ListBox) && !(control is TextBox);
+            control.AutoSize = control is Label || control is ButtonBase || control is FlowLayoutPanel;
             body.Controls.Add(control);
             return control;
         }
