@@ -42,7 +42,11 @@ namespace EZContactBook
             Controls.Add(buttons);
             AcceptButton = btnOK;
             CancelButton = btnCancel;
+            btnOK.Click += delegate { Accept(); };
         }
+
+        /// <summary>Runs when OK is clicked, before the dialog closes.</summary>
+        protected virtual void Accept() { }
 
         protected T Add<T>(T control) where T : Control
         {
@@ -150,11 +154,9 @@ namespace EZContactBook
             base.OnLoad(e);
         }
 
-        protected override void OnFormClosed(FormClosedEventArgs e)
+        protected override void Accept()
         {
-            base.OnFormClosed(e);
-            if (DialogResult == DialogResult.OK)
-                UUtils.StartProcessSafely((string)choices.First(c => c.Checked).Tag);
+            UUtils.StartProcessSafely((string)choices.First(c => c.Checked).Tag);
         }
     }
 
@@ -177,11 +179,9 @@ namespace EZContactBook
             if (choices.Count > 0) choices[0].Checked = true;
         }
 
-        protected override void OnFormClosed(FormClosedEventArgs e)
+        protected override void Accept()
         {
-            base.OnFormClosed(e);
-            if (DialogResult == DialogResult.OK)
-                UUtils.CallSkype((string)choices.First(c => c.Checked).Tag);
+            UUtils.CallSkype((string)choices.First(c => c.Checked).Tag);
         }
     }
 

@@ -642,9 +642,9 @@ namespace EZContactBook
         private void frmMergeEditor_FormClosing(object sender, FormClosingEventArgs e)
         {
             // Closing the window from the title bar counts the same as Cancel Import. Closes set
-            // by the link labels through DialogResult come with a different CloseReason and keep
-            // their own result.
-            if (e.CloseReason == CloseReason.UserClosing)
+            // by the link labels through DialogResult OK keep their own result (Mono reports
+            // those as UserClosing too).
+            if (e.CloseReason == CloseReason.UserClosing && DialogResult != DialogResult.OK)
                 mergeResult = MergeResult.Cancel;
         }
 

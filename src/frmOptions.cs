@@ -29,10 +29,8 @@ namespace EZContactBook
             cbAutoStart = Add(new CheckBox { Text = "Start the program with the system", Checked = UUtils.IsAutoStartEnabled(AutoStartKey, Application.ExecutablePath) });
         }
 
-        protected override void OnFormClosed(FormClosedEventArgs e)
+        protected override void Accept()
         {
-            base.OnFormClosed(e);
-            if (DialogResult != DialogResult.OK) return;
             Settings s = Settings.Default;
             s.phone_auto_formatting = cbAutoFormat.Checked;
             s.phone_format_local = edtLocalFormat.Text;
@@ -102,10 +100,8 @@ namespace EZContactBook
             lbColumns.SelectedIndex = i + step;
         }
 
-        protected override void OnFormClosed(FormClosedEventArgs e)
+        protected override void Accept()
         {
-            base.OnFormClosed(e);
-            if (DialogResult != DialogResult.OK) return;
             var visible = new System.Collections.Generic.List<string>();
             foreach (object caption in lbColumns.CheckedItems)
                 visible.Add(frmMain.FieldMap[(string)caption]);

@@ -81,14 +81,21 @@ namespace Microsoft.Office.Interop.Outlook
     public class ContactItem : _ContactItem
     {
         private readonly Items folder;
+        private string homeAddressStreet = "", businessAddressStreet = "", body = "";
         internal ContactItem(Items folder) { this.folder = folder; }
+
+        /// <summary>Outlook keeps the lines of its multi-line fields apart with "\r\n".</summary>
+        private static string Lines(string value)
+        {
+            return (value ?? "").Replace("\r\n", "\n").Replace("\n", "\r\n");
+        }
 
         public DateTime Birthday { get; set; } = new DateTime(4501, 1, 1);
         public string FirstName { get; set; } = "";
         public string LastName { get; set; } = "";
         public string MobileTelephoneNumber { get; set; } = "";
         public string HomeTelephoneNumber { get; set; } = "";
-        public string HomeAddressStreet { get; set; } = "";
+        public string HomeAddressStreet { get { return homeAddressStreet; } set { homeAddressStreet = Lines(value); } }
         public string HomeAddressCity { get; set; } = "";
         public string HomeAddressState { get; set; } = "";
         public string HomeAddressPostalCode { get; set; } = "";
@@ -97,8 +104,8 @@ namespace Microsoft.Office.Interop.Outlook
         public string Email2Address { get; set; } = "";
         public string Email3Address { get; set; } = "";
         public string PersonalHomePage { get; set; } = "";
-        public string Body { get; set; } = "";
-        public string BusinessAddressStreet { get; set; } = "";
+        public string Body { get { return body; } set { body = Lines(value); } }
+        public string BusinessAddressStreet { get { return businessAddressStreet; } set { businessAddressStreet = Lines(value); } }
         public string BusinessAddressCity { get; set; } = "";
         public string BusinessAddressState { get; set; } = "";
         public string BusinessAddressPostalCode { get; set; } = "";

@@ -34,12 +34,8 @@ namespace SKYPE4COMLib
         public TUserStatus CurrentUserStatus { get { return status; } }
         public void ChangeUserStatus(TUserStatus newStatus) { status = newStatus; }
 
-        /// <summary>The last number PlaceCall was given.</summary>
-        public static string LastCalledNumber;
-
         public Call PlaceCall(string target, string target2, string target3, string target4)
         {
-            LastCalledNumber = target;
             MessageBox.Show("Calling " + target, "Skype");
             return new Call { PartnerHandle = target };
         }

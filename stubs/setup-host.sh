@@ -1,6 +1,8 @@
 #!/usr/bin/env bash
-# Host setup for running the program under Mono (run as root, once): the registry keys that
-# Windows always has, which the program reads at start (Mono keeps the registry in files).
+# Host setup for running the program under Mono (run as root, once). Mono keeps the registry in
+# files; this makes the keys Windows always has, which the program reads at start, and registers
+# the stand-ins of stubs/ the way their installers would: Skype under Uninstall (DisplayName),
+# outlook.exe under App Paths.
 set -e
-csharp -e 'Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall").Close();'
-csharp -e 'Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\App Paths").Close();'
+csharp -e 'Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall\Skype").SetValue("DisplayName", "Skype");'
+csharp -e 'Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\App Paths\outlook.exe").Close();'

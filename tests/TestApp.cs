@@ -20,6 +20,7 @@ namespace EZContactBook.Tests
         /// <summary>The texts of the message boxes answered so far.</summary>
         public static readonly List<string> Messages = new List<string>();
         private static Timer timer;
+        private static readonly HashSet<Form> clicked = new HashSet<Form>();
         private const BindingFlags All = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
 
         /// <summary>The program opens its files next to the .exe, which in a test run is the test
@@ -82,11 +83,19 @@ namespace EZContactBook.Tests
             timer.Tick += delegate
             {
                 foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
-                    if (f.Modal && f.Visible)
+                    if (f.Modal && f.Visible && !clicked.Contains(f))
                     {
                         FieldInfo text = f.GetType().GetField("msgbox_text", All);
                         if (text != null) Messages.Add((string)text.GetValue(f));
-                        f.DialogResult = Answer(f);
+                        DialogResult answer = Answer(f);
+                        if (answer == DialogResult.OK && f.DialogResult == DialogResult.None && f is DialogForm)
+                        {
+                            // Clicked from the message loop, so that a message box the click
+                            // opens is answered by the next ticks.
+                            if (clicked.Add(f)) f.BeginInvoke(new Action(((Button)f.AcceptButton).PerformClick));
+                        }
+                        else
+                            f.DialogResult = answer;
                     }
             };
             timer.Start();
