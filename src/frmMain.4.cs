@@ -702,12 +702,12 @@ namespace EZContactBook
 							{
 								sSource = UUtils.TruncateStr(sSource, 50);
 								e2 = sSource;
-								// When both e-mails are Home, the second becomes HomeEmail1 and
-								// the first moves to HomeEmail2.
+								// When both e-mails are Home, the first is HomeEmail1 and the
+								// second HomeEmail2, as the Google export writes them.
 								if (EMail1Type == EmailType.Home && pt == EmailType.Home)
 								{
-									result.HomeEmail1 = e2;
-									result.HomeEmail2 = e1;
+									result.HomeEmail1 = e1;
+									result.HomeEmail2 = e2;
 								}
 								else if (EMail1Type == EmailType.Home)
 								{

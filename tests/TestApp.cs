@@ -87,6 +87,13 @@ namespace EZContactBook.Tests
                     {
                         FieldInfo text = f.GetType().GetField("msgbox_text", All);
                         if (text != null) Messages.Add((string)text.GetValue(f));
+                        Button save = f.GetType().DeclaringType == typeof(CommonDialog) ? Buttons(f).FirstOrDefault(b => b.Text == "Save" || b.Text == "Open") : null;
+                        if (save != null)
+                        {
+                            // Mono's file dialog takes its file only from its own button.
+                            if (clicked.Add(f)) f.BeginInvoke(new Action(save.PerformClick));
+                            continue;
+                        }
                         DialogResult answer = Answer(f);
                         if (answer == DialogResult.OK && f.DialogResult == DialogResult.None && f is DialogForm)
                         {
@@ -99,6 +106,15 @@ namespace EZContactBook.Tests
                     }
             };
             timer.Start();
+        }
+
+        static IEnumerable<Button> Buttons(Control parent)
+        {
+            foreach (Control c in parent.Controls)
+            {
+                if (c is Button) yield return (Button)c;
+                foreach (Button b in Buttons(c)) yield return b;
+            }
         }
 
         public static object Call(object target, string name, params object[] args)
