@@ -429,11 +429,17 @@ namespace EZContactBook
 
 				// First and last name columns must both be mapped; rows are matched on them, so
 				// the import stops without them.
-				string sk;
-				sk = slImportMap.Values("First Name");
-				int iFirstNameColumn = slSourceFields.IndexOf(sk);
-				sk = slImportMap.Values("Last Name");
-				int iLastNameColumn = slSourceFields.IndexOf(sk);
+				// slImportMap holds "source=target" lines, so the source column is looked up by
+				// its target field.
+				string SourceOf(string ATarget)
+				{
+					for (int m = 0; m < slImportMap.Count; m++)
+						if (slImportMap.ValueFromIndex(m) == ATarget)
+							return slImportMap[m].Substring(0, slImportMap[m].IndexOf('='));
+					return "";
+				}
+				int iFirstNameColumn = slSourceFields.IndexOf(SourceOf("First Name"));
+				int iLastNameColumn = slSourceFields.IndexOf(SourceOf("Last Name"));
 
 				if (iFirstNameColumn == -1)
 				{

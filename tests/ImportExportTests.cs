@@ -64,5 +64,111 @@ namespace EZContactBook.Tests
 
         [Fact]
         public void DatabaseBackupRoundTrip() => TestApp.Run(() => RoundTrip("actDatabaseBackup_Execute", (main, file) => TestApp.Call(main, "ImportFromDatabaseFile", file)));
+    
+        static string Csv(string name, params string[] lines)
+        {
+            string file = Path.Combine(TestApp.UserFolder, name);
+            File.WriteAllLines(file, lines);
+            return file;
+        }
+
+        [Fact]
+        public void UnmatchedColumnsAreMappedAndNamesMustBeMapped() => TestApp.Run(() =>
+        {
+            frmMain main = TestApp.Start();
+            try
+            {
+                int friends = MainWindowTests.AddGroup(main, "Friends");
+                TestApp.AnswerDialogs(f =>
+                {
+                    if (f is frmImportMapping)
+                        foreach (string pair in new[] { "fname=First Name", "Town=City" })
+                        {
+                            TestApp.Get<ListBox>(f, "lbSource").SelectedItem = pair.Split('=')[0];
+                            TestApp.Get<ListBox>(f, "lbTarget").SelectedItem = pair.Split('=')[1];
+                            ((frmImportMapping)f).Link();
+                        }
+                    return DialogResult.OK;
+                });
+                TestApp.Call(main, "ImportFromCSVFile", Csv("mapped.csv", "fname,Last Name,Town", "Ann,Lee,Springfield"));
+                Contact ann = (Contact)TestApp.Call(main, "IsContactFoundByName", "Ann", "Lee");
+                Assert.Equal(new object[] { friends, "Springfield" }, new object[] { ann.GroupID, ann.HomeCity });
+
+                TestApp.AnswerDialogs(f => DialogResult.Cancel);
+                TestApp.Messages.Clear();
+                TestApp.Call(main, "ImportFromCSVFile", Csv("nolast.csv", "First Name,Phone No", "Bob,5551234"));
+                TestApp.AnswerDialogs(f => DialogResult.OK);
+                TestApp.Call(main, "ImportFromCSVFile", Csv("nolast2.csv", "First Name,Phone No", "Bob,5551234"));
+                Assert.Equal(new[] { "Last Name is not mapped - cannot import" }, TestApp.Messages);
+            }
+            finally { TestApp.Stop(main); }
+        });
+
+        [Fact]
+        public void DroppedFilesAreImportedByTheirExtension() => TestApp.Run(() =>
+        {
+            frmMain main = TestApp.Start();
+            try
+            {
+                MainWindowTests.AddGroup(main, "Friends");
+                string csv = Csv("drop.csv", "Group,First Name,Last Name", "Friends,Ann,Lee");
+                string txt = Csv("drop.txt", "Ann");
+                TestApp.Messages.Clear();
+                var data = new DataObject(DataFormats.FileDrop, new[] { csv, txt });
+                TestApp.Call(main, "frmMain_DragDrop", null, new DragEventArgs(data, 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
+                Assert.NotNull(TestApp.Call(main, "IsContactFoundByName", "Ann", "Lee"));
+                Assert.Equal("Can not import data from file '" + txt + "'", TestApp.Messages.Last());
+            }
+            finally { TestApp.Stop(main); }
+        });
+
+        [Fact]
+        public void GoogleCsvNeedsItsMandatoryColumns() => TestApp.Run(() =>
+        {
+            frmMain main = TestApp.Start();
+            try
+            {
+                Assert.True((bool)TestApp.Call(main, "IsValidGoogleCSVFile", Csv("g.csv", "Name,Given Name,Family Name,Group Membership"), false));
+                Assert.False((bool)TestApp.Call(main, "IsValidGoogleCSVFile", Csv("g1.csv", "Name,Given Name,Family Name"), false));
+                Assert.False((bool)TestApp.Call(main, "IsValidGoogleCSVFile", Csv("g2.csv", "Name,Family Name,Group Membership"), false));
+                Assert.False((bool)TestApp.Call(main, "IsValidGoogleCSVFile", Csv("g3.csv", "Name,Given Name,Group Membership"), false));
+                Assert.Equal(new[] { "Column 'Group Membership' not found, import is not possible.\nPlease check if the file is really an export from GMail.", "Column 'Given Name' not found - cannot import", "Column 'Family Name' not found - cannot import" }, TestApp.Messages);
+            }
+            finally { TestApp.Stop(main); }
+        });
+
+        [Fact]
+        public void MergeEditorChoicesDecideWhatTheImportDoes() => TestApp.Run(() =>
+        {
+            frmMain main = TestApp.Start();
+            try
+            {
+                int friends = MainWindowTests.AddGroup(main, "Friends");
+                foreach (string name in new[] { "Ann", "Bob", "Cy" })
+                    new Contact { GroupID = friends, FirstName = name, LastName = "Lee", HomeCity = "Old" }.Save();
+                string file = Csv("changed.csv", "Group,First Name,Last Name,City", "Friends,Ann,Lee,New", "Friends,Bob,Lee,New", "Friends,Cy,Lee,New");
+                foreach (var choice in new[] { Tuple.Create("btnSkipRecord_Click", " - Skipped 3 records", "Old"), Tuple.Create("lblUpdateCurrent_Click", " - Updated 3 records", "New") })
+                {
+                    TestApp.AnswerDialogs(f =>
+                    {
+                        if (f is frmMergeEditor) TestApp.Call(f, choice.Item1, null, EventArgs.Empty);
+                        return f.DialogResult == DialogResult.None ? DialogResult.OK : f.DialogResult;
+                    });
+                    TestApp.Call(main, "ImportFromCSVFile", file);
+                    Assert.Contains(choice.Item2, TestApp.Messages.Last());
+                    Assert.Equal(choice.Item3, ((Contact)TestApp.Call(main, "IsContactFoundByName", "Cy", "Lee")).HomeCity);
+                }
+                TestApp.Scalar("UPDATE contacts SET h_city = 'Old'");
+                TestApp.AnswerDialogs(f =>
+                {
+                    if (f is frmMergeEditor) TestApp.Call(f, "btnCancelImport_Click", null, EventArgs.Empty);
+                    return f.DialogResult == DialogResult.None ? DialogResult.OK : f.DialogResult;
+                });
+                TestApp.Messages.Clear();
+                TestApp.Call(main, "ImportFromCSVFile", file);
+                Assert.Equal(3, TestApp.Scalar("SELECT COUNT(*) FROM contacts WHERE h_city = 'Old'"));
+            }
+            finally { TestApp.Stop(main); }
+        });
     }
 }
