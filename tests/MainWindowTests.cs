@@ -161,6 +161,7 @@ namespace EZContactBook.Tests
                 TestApp.Call(main, "frmMain_FormClosing", null, new FormClosingEventArgs(CloseReason.ApplicationExitCall, false));
                 Assert.Equal(new[] { 30, 40, 820, 610 }, new[] { Settings.Default.form_left, Settings.Default.form_top, Settings.Default.form_width, Settings.Default.form_height });
                 Settings.Default.Reload();
+                Assert.Equal("first_name,last_name", Settings.Default.name_format);
                 using (frmMain next = new frmMain())
                     Assert.Equal(new System.Drawing.Size(820, 610), next.Size);
             }

@@ -13,13 +13,13 @@ namespace EZContactBook.Properties
             get { return defaultInstance; }
         }
 
-        /// <summary>Every value is read before saving: Mono writes the settings not read in this
-        /// run as empty.</summary>
+        /// <summary>Every value is set again before saving: Mono writes the settings not set in
+        /// this run as empty.</summary>
         public override void Save()
         {
             foreach (SettingsProperty property in Properties)
             {
-                object value = this[property.Name];
+                this[property.Name] = this[property.Name];
             }
             base.Save();
         }
