@@ -57,7 +57,8 @@ namespace EZContactBook
 
         protected Label AddLabel(string text) { return Add(new Label { Text = text }); }
 
-        protected RadioButton AddChoice(string text) { return Add(new RadioButton { Text = text, Tag = text }); }
+        /// <summary>Adds a choice showing text; value is what choosing it acts on.</summary>
+        protected RadioButton AddChoice(string text, object value = null) { return Add(new RadioButton { Text = text, Tag = value }); }
     }
 
     /// <summary>Asks for a group name and whether the group is a business group.</summary>
@@ -146,9 +147,7 @@ namespace EZContactBook
             foreach (var c in new[] { Tuple.Create("Personal", PersonalURL), Tuple.Create("Additional", AdditionalURL), Tuple.Create("Business", BusinessURL) })
                 if (UUtils.NotEmpty(c.Item2))
                 {
-                    RadioButton rb = AddChoice(c.Item1 + ": " + c.Item2.Replace("mailto:", ""));
-                    rb.Tag = c.Item2;
-                    choices.Add(rb);
+                    choices.Add(AddChoice(c.Item1 + ": " + c.Item2.Replace("mailto:", ""), c.Item2));
                 }
             choices[0].Checked = true;
             base.OnLoad(e);
@@ -172,9 +171,7 @@ namespace EZContactBook
             for (int i = 0; i < phones.Count; i++)
             {
                 string column = phones[i].Substring(0, phones[i].IndexOf('='));
-                RadioButton rb = AddChoice(frmMain.GetFieldMapKey(column) + ": " + UUtils.FormatPhoneNo(phones.ValueFromIndex(i)));
-                rb.Tag = phones.ValueFromIndex(i);
-                choices.Add(rb);
+                choices.Add(AddChoice(frmMain.GetFieldMapKey(column) + ": " + UUtils.FormatPhoneNo(phones.ValueFromIndex(i)), phones.ValueFromIndex(i)));
             }
             if (choices.Count > 0) choices[0].Checked = true;
         }
