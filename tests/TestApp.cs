@@ -24,16 +24,12 @@ namespace EZContactBook.Tests
         private const BindingFlags All = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
 
         /// <summary>The program opens its files next to the .exe, which in a test run is the test
-        /// host's: they are put there from the test's output folder.</summary>
+        /// host's: they are put there from the test assembly's own folder.</summary>
         static TestApp()
         {
-            string output = AppDomain.CurrentDomain.BaseDirectory;
+            string output = Path.GetDirectoryName(typeof(TestApp).Assembly.Location);
             foreach (string name in new[] { "CONTACTS.FDB", "skin.bmp", "close.bmp", "Envelope.rtf" })
-            {
-                string source = Path.Combine(output, name), target = Path.Combine(Application.StartupPath, name);
-                if (File.GetLastWriteTimeUtc(source) > File.GetLastWriteTimeUtc(target))
-                    File.Copy(source, target, true);
-            }
+                File.Copy(Path.Combine(output, name), Path.Combine(Application.StartupPath, name), true);
             var thread = new System.Threading.Thread(() => { foreach (Action a in work.GetConsumingEnumerable()) a(); });
             thread.IsBackground = true;
             thread.SetApartmentState(System.Threading.ApartmentState.STA);
