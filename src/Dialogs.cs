@@ -70,7 +70,7 @@ namespace EZContactBook
         public InputBoxDialog()
         {
             AddLabel("Group name:");
-            edtName = Add(new TextBox { Width = 260, MaxLength = 50 });
+            edtName = Add(new TextBox { Width = 260, MaxLength = 20 });
             cbBusiness = Add(new CheckBox { Text = "Business group" });
         }
 

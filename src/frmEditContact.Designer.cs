@@ -71,6 +71,7 @@ namespace EZContactBook
             AddRow(other, "", rbSenderPersonal);
             AddRow(other, "", rbSenderBusiness);
             edtNotes.Multiline = true;
+            edtNotes.AcceptsReturn = true;
             edtNotes.ScrollBars = ScrollBars.Vertical;
             edtNotes.Height = 150;
             AddRow(other, "Notes", edtNotes);
@@ -93,9 +94,14 @@ namespace EZContactBook
         private Panel Page(string caption)
         {
             TabPage page = new TabPage(caption);
-            Panel panel = new Panel();
+            // A caption column as wide as its longest caption, the fields in the rest of the page.
+            TableLayoutPanel panel = new TableLayoutPanel();
             panel.Dock = DockStyle.Fill;
             panel.AutoScroll = true;
+            panel.Padding = new Padding(4);
+            panel.ColumnCount = 2;
+            panel.ColumnStyles.Add(new ColumnStyle(SizeType.AutoSize));
+            panel.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100));
             page.Controls.Add(panel);
             tabs.TabPages.Add(page);
             return panel;
@@ -117,11 +123,7 @@ namespace EZContactBook
         /// <summary>Puts a caption and its control on the next line of the page.</summary>
         private static void AddRow(Panel panel, string caption, Control control)
         {
-            int top = 8;
-            foreach (Control c in panel.Controls) top = Math.Max(top, c.Bottom + 4);
-            panel.Controls.Add(new Label { Text = caption, AutoSize = true, Location = new Point(8, top + 3) });
-            control.Location = new Point(140, top);
-            control.Width = 290;
+            panel.Controls.Add(new Label { Text = caption, AutoSize = true, Margin = new Padding(3, 6, 3, 0) });
             control.Anchor = AnchorStyles.Left | AnchorStyles.Top | AnchorStyles.Right;
             panel.Controls.Add(control);
         }

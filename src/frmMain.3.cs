@@ -444,9 +444,9 @@ namespace EZContactBook
                 int oldIndex = tvCategories.SelectedNode.Index;
                 oldIndex--;
                 string s = tvCategories.SelectedNode.Text;
-                // The row count comes from the grid, which shows the selected group's contacts, so
-                // the prompt reports how many will be deleted.
-                int Rcount = dataGridView1.RowCount;
+                // The row count comes from the table of the selected group's contacts, not from the
+                // grid, which a search may filter, so the prompt reports how many will be deleted.
+                int Rcount = tblContacts.Rows.Count;
                 if (Rcount > 0)
                 {
                     string s1;

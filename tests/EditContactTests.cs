@@ -57,6 +57,32 @@ namespace EZContactBook.Tests
         });
 
         [Fact]
+        public void FieldsFitTheirPageAndEnterInNotesStartsANewLine() => TestApp.Run(() =>
+        {
+            frmMain main = TestApp.Start();
+            try
+            {
+                int friends = MainWindowTests.AddGroup(main, "Friends");
+                using (frmEditContact editor = new frmEditContact())
+                {
+                    editor.Initialize(EditorMode.New, -1, friends);
+                    editor.Show();
+                    Application.DoEvents();
+                    foreach (TabPage page in TestApp.Get<TabControl>(editor, "tabs").TabPages)
+                        foreach (Control c in page.Controls[0].Controls)
+                            Assert.True(c.Right <= page.ClientSize.Width, page.Text + ": " + c.Bounds);
+                    TestApp.Get<Dictionary<string, TextBox>>(editor, "edits")["FirstName"].Text = "Ann";
+                    TextBox notes = TestApp.Get<TextBox>(editor, "edtNotes");
+                    TestApp.Type(notes, "met in Rome\rlikes jazz");
+                    Assert.False(editor.ContactSaved);
+                    editor.SaveContact();
+                    Assert.Equal(new[] { "met in Rome", "likes jazz" }, Contact.GetByID(editor.currContact.ID).Notes.Replace("\r", "").Split('\n'));
+                }
+            }
+            finally { TestApp.Stop(main); }
+        });
+
+        [Fact]
         public void EnvelopeSenderClearsTheFlagOfEveryOtherContact() => TestApp.Run(() =>
         {
             frmMain main = TestApp.Start();

@@ -62,6 +62,27 @@ namespace EZContactBook.Tests
         });
 
         [Fact]
+        public void GroupNameIsTypedNoLongerThanTheColumnHoldsIt() => TestApp.Run(() =>
+        {
+            frmMain main = TestApp.Start();
+            try
+            {
+                foreach (string name in new[] { "Colleagues from Acme 2019", "Colleagues from Acme 2020" })
+                {
+                    TestApp.AnswerDialogs(f =>
+                    {
+                        if (f is InputBoxDialog) TestApp.Type(TestApp.Get<TextBox>(f, "edtName"), name);
+                        return DialogResult.OK;
+                    });
+                    TestApp.Call(main, "AddNewGroup");
+                }
+                Assert.Equal(new[] { "Group Colleagues from Acme already exists - duplicates not allowed" }, TestApp.Messages);
+                Assert.Equal(new[] { "Colleagues from Acme" }, frmMain.groups.Keys.ToArray());
+            }
+            finally { TestApp.Stop(main); }
+        });
+
+        [Fact]
         public void RenameByDoubleClickAndRemoveGroupWithItsContacts() => TestApp.Run(() =>
         {
             frmMain main = TestApp.Start();
@@ -78,6 +99,11 @@ namespace EZContactBook.Tests
                 Assert.Equal(1, TestApp.Scalar("SELECT COUNT(*) FROM category WHERE category = 'Family'"));
 
                 SelectGroup(main, "Family");
+                TestApp.Get<TextBox>(main, "edtSearch").Text = "zzz";
+                TestApp.AnswerDialogs(f => DialogResult.No);
+                TestApp.Call(main, "actRemoveGroup_Execute", null, EventArgs.Empty);
+                Assert.Equal("There is one record in this group. Are you sure to delete group Family with all the records?", TestApp.Messages.Last());
+                Assert.Equal(1, TestApp.Scalar("SELECT COUNT(*) FROM contacts"));
                 TestApp.AnswerDialogs(f => DialogResult.Yes);
                 TestApp.Call(main, "actRemoveGroup_Execute", null, EventArgs.Empty);
                 Assert.Equal(0, TestApp.Scalar("SELECT COUNT(*) FROM contacts"));
@@ -153,6 +179,7 @@ namespace EZContactBook.Tests
             {
                 main.Close();
                 Assert.False(main.Visible);
+                Assert.NotNull(TestApp.Get<NotifyIcon>(main, "notifyIcon1").Icon);
                 TestApp.Call(main, "notifyIcon1_MouseDoubleClick", null, null);
                 Assert.True(main.Visible);
 

@@ -113,6 +113,19 @@ namespace EZContactBook.Tests
             }
         }
 
+        /// <summary>Types text into a control as the message loop hands each key on: the key
+        /// down through PreProcessMessage (accept buttons, shortcuts), then the character.</summary>
+        public static void Type(Control control, string text)
+        {
+            MethodInfo wndProc = typeof(Control).GetMethod("WndProc", All);
+            foreach (char c in text)
+            {
+                Message down = Message.Create(control.Handle, 0x100, (IntPtr)char.ToUpperInvariant(c), IntPtr.Zero);
+                if (!control.PreProcessMessage(ref down)) wndProc.Invoke(control, new object[] { down });
+                wndProc.Invoke(control, new object[] { Message.Create(control.Handle, 0x102, (IntPtr)c, IntPtr.Zero) });
+            }
+        }
+
         public static object Call(object target, string name, params object[] args)
         {
             Type type = target as Type ?? target.GetType();
