@@ -180,6 +180,12 @@ namespace EZContactBook.Tests
                 main.Close();
                 Assert.False(main.Visible);
                 Assert.NotNull(TestApp.Get<NotifyIcon>(main, "notifyIcon1").Icon);
+                ContextMenuStrip tray = TestApp.Get<ContextMenuStrip>(main, "cmNotifyIcon");
+                tray.Show(new System.Drawing.Point(600, 500));
+                TestApp.Get<ToolStripMenuItem>(main, "miOpenProgram").PerformClick();
+                Assert.True(main.Visible);
+                TestApp.Call(main, "notifyIcon1_MouseDoubleClick", null, null);
+                Assert.False(main.Visible);
                 TestApp.Call(main, "notifyIcon1_MouseDoubleClick", null, null);
                 Assert.True(main.Visible);
 
