@@ -961,7 +961,7 @@ namespace EZContactBook
                 // example, "555-1234 x22" gives an extension of "22".
                 arr = s.Split(delim, StringSplitOptions.None);
                 if (arr.Length > 0)
-                    this.WorkPhoneNo = UUtils.TruncateStr(UUtils.NumbersOnlyConditional(arr[0]), 20);
+                    this.WorkPhoneNo = UUtils.TruncateStr(UUtils.NumbersOnlyConditional(arr[0].Trim()), 20);
                 if (arr.Length > 1)
                     this.WorkExt = UUtils.TruncateStr(UUtils.NumbersOnly(arr[1]), 10);
             }

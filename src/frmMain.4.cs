@@ -801,7 +801,7 @@ namespace EZContactBook
 										String phstr = phs;
 										String tk = "";
 										string ok = UUtils.CutStrToken(ref phstr, ref tk, "x");
-										p2.Number = UUtils.TruncateStr(UUtils.NumbersOnlyConditional(ok), 20);
+										p2.Number = UUtils.TruncateStr(UUtils.NumbersOnlyConditional(ok.Trim()), 20);
 										p2.Ext = UUtils.TruncateStr(UUtils.NumbersOnly(phstr), 10);
 										phones.Add(p2);
 
@@ -821,7 +821,7 @@ namespace EZContactBook
 								{
 									String tk = "";
 									String phstr = UUtils.CutStrToken(ref sSource, ref tk, "x");
-									ph.Number = UUtils.TruncateStr(UUtils.NumbersOnlyConditional(phstr), 20);
+									ph.Number = UUtils.TruncateStr(UUtils.NumbersOnlyConditional(phstr.Trim()), 20);
 									ph.Ext = UUtils.TruncateStr(UUtils.NumbersOnly(sSource), 10);
 									phones.Add(ph);
 								}

@@ -554,6 +554,14 @@ namespace EZContactBook
             e.Graphics.DrawString(lbDatabaseNotes.Items[e.Index].ToString(), lbDatabaseNotes.Font, SystemBrushes.ControlText, e.Bounds);
         }
 
+        /// <summary>The window gets its final size (font scaling) after the last Resize, so the
+        /// columns are laid out again once it is shown.</summary>
+        protected override void OnShown(EventArgs e)
+        {
+            base.OnShown(e);
+            frmMergeEditor_Resize(this, e);
+        }
+
         private void frmMergeEditor_Resize(object sender, EventArgs e)
         {
             // resizes the left, right, and top regions of the form

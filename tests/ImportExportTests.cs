@@ -13,7 +13,7 @@ namespace EZContactBook.Tests
             var list = new[]
             {
                 new Contact { GroupID = group, FirstName = "Ann", LastName = "Lee", HomePhoneNo = "5551234", HomeEmail1 = "ann@home.example", HomeStreetAddress1 = "1 Main St", HomeCity = "Springfield", HomeStateProv = "IL", HomeZIPPostal = "62701", HomeCountry = "USA", BirthDateKnown = true, BirthDate = new DateTime(1980, 7, 4), Notes = "likes tea" },
-                new Contact { GroupID = group, FirstName = "Bob", LastName = "Day", WorkCompany = "Acme", WorkTitle = "Boss", WorkPhoneNo = "5552222", HomeEmail1 = "bob@home.example", HomeEmail2 = "bob2@home.example", WorkEmail = "bob@acme.example", WorkWebPage = "http://acme.example", WorkCity = "Shelbyville" },
+                new Contact { GroupID = group, FirstName = "Bob", LastName = "Day", WorkCompany = "Acme", WorkTitle = "Boss", WorkPhoneNo = "5553333", WorkExt = "45", HomeEmail1 = "bob@home.example", HomeEmail2 = "bob2@home.example", WorkEmail = "bob@acme.example", WorkWebPage = "http://acme.example", WorkCity = "Shelbyville" },
                 new Contact { GroupID = group, FirstName = "Cy", LastName = "Fox", HomeCellNo = "5559999", HomeEmail1 = "cy@home.example", HomeEmail2 = "cy@second.example", HomeWebPage = "http://cy.example" },
             };
             foreach (Contact c in list) c.Save();
@@ -28,7 +28,6 @@ namespace EZContactBook.Tests
             frmMain main = TestApp.Start();
             try
             {
-                EZContactBook.Properties.Settings.Default.phone_auto_formatting = true;
                 int friends = MainWindowTests.AddGroup(main, "Friends");
                 Contact[] three = Three(friends);
                 MainWindowTests.SelectGroup(main, null);

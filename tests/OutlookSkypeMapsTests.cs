@@ -29,7 +29,6 @@ namespace EZContactBook.Tests
             frmMain main = TestApp.Start();
             try
             {
-                EZContactBook.Properties.Settings.Default.phone_auto_formatting = true;
                 int friends = MainWindowTests.AddGroup(main, "Friends");
                 int work = MainWindowTests.AddGroup(main, "Work");
                 Contact ann = Full(friends);
