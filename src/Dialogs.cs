@@ -25,6 +25,7 @@ namespace EZContactBook
             AutoSize = true;
             AutoSizeMode = AutoSizeMode.GrowAndShrink;
             body.FlowDirection = FlowDirection.TopDown;
+            body.WrapContents = false;
             body.AutoSize = true;
             body.Padding = new Padding(8);
             body.Dock = DockStyle.Fill;
@@ -36,8 +37,11 @@ namespace EZContactBook
             buttons.AutoSize = true;
             buttons.Dock = DockStyle.Bottom;
             buttons.FlowDirection = FlowDirection.RightToLeft;
+            buttons.WrapContents = false;
             buttons.Controls.Add(btnCancel);
             buttons.Controls.Add(btnOK);
+            // One column of choices and one row of buttons; the body is as wide as that row.
+            body.MinimumSize = new Size(buttons.PreferredSize.Width, 0);
             Controls.Add(body);
             Controls.Add(buttons);
             AcceptButton = btnOK;

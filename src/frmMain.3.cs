@@ -129,10 +129,9 @@ namespace EZContactBook
 
         private void actOpenURL_Execute(object sender, EventArgs e)
         {
-            // The w_web_page column feeds the personal slot and h_web_page the business slot, so
-            // the dialog labels follow these variables, not the column prefixes.
-            string aPersonalURL = UUtils.GetStrValue(CurrentRow.Cells["w_web_page"].Value).Trim();
-            string aBusinessURL = UUtils.GetStrValue(CurrentRow.Cells["h_web_page"].Value).Trim();
+            // The h_web_page column feeds the personal slot and w_web_page the business slot.
+            string aPersonalURL = UUtils.GetStrValue(CurrentRow.Cells["h_web_page"].Value).Trim();
+            string aBusinessURL = UUtils.GetStrValue(CurrentRow.Cells["w_web_page"].Value).Trim();
             string url = "";
             // With both pages set, the user picks one in the dialog; with one, it is opened
             // directly; with neither, nothing happens.

@@ -238,7 +238,7 @@ namespace EZContactBook
 
 					// check country
 					string recipientCountry;
-					if (selectedContact.AddressType == AddressType.Business) {
+					if (addressType == AddressType.Business) {
 						recipientCountry = selectedContact.WorkCountry.ToUpper();
 					} else {
 						recipientCountry = selectedContact.HomeCountry.ToUpper();

@@ -6,3 +6,8 @@
 set -e
 csharp -e 'Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall\Skype").SetValue("DisplayName", "Skype");'
 csharp -e 'Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\App Paths\outlook.exe").Close();'
+# A PDF printer stands in for the default printer that envelopes are printed on (~/PDF).
+pgrep -x cupsd >/dev/null || cupsd
+for i in $(seq 40); do lpstat -r >/dev/null 2>&1 && break; sleep 0.25; done
+lpstat -p PDF >/dev/null 2>&1 || lpadmin -p PDF -v cups-pdf:/ -P /usr/share/ppd/cups-pdf/CUPS-PDF_opt.ppd -E
+lpadmin -d PDF

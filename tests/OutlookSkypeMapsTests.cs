@@ -99,6 +99,28 @@ namespace EZContactBook.Tests
         });
 
         [Fact]
+        public void WebPickerLabelsEachPageByItsOwnKind() => TestApp.Run(() =>
+        {
+            frmMain main = TestApp.Start();
+            try
+            {
+                int friends = MainWindowTests.AddGroup(main, "Friends");
+                Full(friends);
+                MainWindowTests.SelectGroup(main, null);
+                MainWindowTests.SelectRows(main, 0);
+                string[] choices = null;
+                TestApp.AnswerDialogs(f =>
+                {
+                    if (f is frmSelectHyperlink) choices = TestApp.Get<System.Collections.Generic.List<RadioButton>>(f, "choices").Select(c => c.Text + " opens " + c.Tag).ToArray();
+                    return DialogResult.Cancel;
+                });
+                TestApp.Call(main, "actOpenURL_Execute", null, EventArgs.Empty);
+                Assert.Equal(new[] { "Personal: http://ann.example opens http://ann.example", "Business: http://acme.example opens http://acme.example" }, choices);
+            }
+            finally { TestApp.Stop(main); }
+        });
+
+        [Fact]
         public void MapsAsksWhichAddressOrSaysThereIsNone() => TestApp.Run(() =>
         {
             frmMain main = TestApp.Start();

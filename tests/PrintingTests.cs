@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using VCLClasses;
 using Xunit;
@@ -29,6 +30,45 @@ namespace EZContactBook.Tests
                     Assert.DoesNotContain("[RECIPIENT", rtf);
                 }
             }
+        });
+
+        /// <summary>The text of the first PDF that the PDF printer (.ci/run sets it up as the
+        /// default printer) has written into ~/PDF since start.</summary>
+        static string PrintedText(DateTime start)
+        {
+            string folder = Path.Combine(Environment.GetEnvironmentVariable("HOME"), "PDF");
+            for (int i = 0; i < 300; i++, System.Threading.Thread.Sleep(100))
+            {
+                string pdf = Directory.Exists(folder) ? Directory.GetFiles(folder, "*.pdf").FirstOrDefault(f => File.GetLastWriteTime(f) > start) : null;
+                if (pdf == null) continue;
+                System.Threading.Thread.Sleep(500);
+                using (var p = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("pdftotext", "\"" + pdf + "\" -") { RedirectStandardOutput = true, UseShellExecute = false }))
+                    return p.StandardOutput.ReadToEnd();
+            }
+            throw new TimeoutException("No envelope was printed into " + folder);
+        }
+
+        [Fact]
+        public void EnvelopeToTheChosenForeignBusinessAddressGetsItsCountry() => TestApp.Run(() =>
+        {
+            frmMain main = TestApp.Start();
+            try
+            {
+                int friends = MainWindowTests.AddGroup(main, "Friends");
+                new Contact { GroupID = friends, FirstName = "Ann", LastName = "Lee", HomeStreetAddress1 = "1 Main St", HomeCity = "Springfield", HomeCountry = "USA", EnvelopeSender = "Personal" }.Save();
+                new Contact { GroupID = friends, FirstName = "Jean", LastName = "Roy", HomeStreetAddress1 = "5 Elm St", HomeCity = "Boston", HomeCountry = "USA", WorkStreetAddress1 = "2 Bay St", WorkCity = "Toronto", WorkCountry = "Canada" }.Save();
+                MainWindowTests.SelectGroup(main, null);
+                MainWindowTests.SelectRows(main, 1);
+                TestApp.AnswerDialogs(f =>
+                {
+                    if (f is frmSelectAddress) TestApp.Get<RadioButton>(f, "rbBusiness").Checked = true;
+                    return DialogResult.OK;
+                });
+                DateTime start = DateTime.Now.AddSeconds(-1);
+                TestApp.Call(main, "actPrintEnvelope_Execute", null, EventArgs.Empty);
+                Assert.EndsWith("Jean Roy\n2 Bay St\nToronto\nCANADA", PrintedText(start).TrimEnd());
+            }
+            finally { TestApp.Stop(main); }
         });
 
         [Fact]
