@@ -77,7 +77,7 @@ namespace EZContactBook.Tests
         });
 
         [Fact]
-        public void SeveralNumbersOpenThePhonePicker() => TestApp.Run(() =>
+        public void SeveralNumbersOrPagesOpenTheirPicker() => TestApp.Run(() =>
         {
             frmMain main = TestApp.Start();
             try
@@ -94,28 +94,15 @@ namespace EZContactBook.Tests
                 TestApp.Call(main, "actCallPhone_Execute", null, EventArgs.Empty);
                 Assert.Equal(new[] { "h_phone_no=5551234", "h_cell_no=5559999", "w_phone_no=5552222" }, Enumerable.Range(0, frmMain.slPhones.Count).Select(i => frmMain.slPhones[i]));
                 Assert.Equal(new[] { "Calling +15559999" }, TestApp.Messages);
-            }
-            finally { TestApp.Stop(main); }
-        });
 
-        [Fact]
-        public void WebPickerLabelsEachPageByItsOwnKind() => TestApp.Run(() =>
-        {
-            frmMain main = TestApp.Start();
-            try
-            {
-                int friends = MainWindowTests.AddGroup(main, "Friends");
-                Full(friends);
-                MainWindowTests.SelectGroup(main, null);
-                MainWindowTests.SelectRows(main, 0);
-                string[] choices = null;
+                string[] pages = null;
                 TestApp.AnswerDialogs(f =>
                 {
-                    if (f is frmSelectHyperlink) choices = TestApp.Get<System.Collections.Generic.List<RadioButton>>(f, "choices").Select(c => c.Text + " opens " + c.Tag).ToArray();
+                    if (f is frmSelectHyperlink) pages = TestApp.Get<System.Collections.Generic.List<RadioButton>>(f, "choices").Select(c => c.Text + " opens " + c.Tag).ToArray();
                     return DialogResult.Cancel;
                 });
                 TestApp.Call(main, "actOpenURL_Execute", null, EventArgs.Empty);
-                Assert.Equal(new[] { "Personal: http://ann.example opens http://ann.example", "Business: http://acme.example opens http://acme.example" }, choices);
+                Assert.Equal(new[] { "Personal: http://ann.example opens http://ann.example", "Business: http://acme.example opens http://acme.example" }, pages);
             }
             finally { TestApp.Stop(main); }
         });
