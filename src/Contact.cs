@@ -681,12 +681,12 @@ namespace EZContactBook
                 cmd.ExecuteNonQuery();
 
                 // A new row's id is read back by first and last name. If several contacts share
-                // the same names, the first returned row is taken, which may not be the row just
+                // the same names, the highest id is taken: the database gives it to the row just
                 // inserted.
                 if (this.isNew)
                 {
                     cmd.Parameters.Clear();
-                    sql = "SELECT * FROM contacts WHERE first_name=? AND last_name=?";
+                    sql = "SELECT * FROM contacts WHERE first_name=? AND last_name=? ORDER BY id DESC";
                     cmd.CommandText = sql;
                     cmd.Parameters.Add("first_name", FbDbType.VarChar, 50, "first_name").Value = this.FirstName;
                     cmd.Parameters.Add("last_name", FbDbType.VarChar, 50, "last_name").Value = this.LastName;
@@ -1079,8 +1079,8 @@ namespace EZContactBook
 
             foreach (Thought.vCards.vCardWebsite website in vc.Websites)
             {
-                // Websites are truncated to 50 characters here, although the columns allow 100.
-                string s = UUtils.TruncateStr(website.Url, 50);
+                // Websites are truncated to the 100 characters the columns hold.
+                string s = UUtils.TruncateStr(website.Url, 100);
                 if (website.IsPersonalSite)
                     this.HomeWebPage = s;
                 else if (website.IsWorkSite)
@@ -1186,7 +1186,7 @@ namespace EZContactBook
                 if (UUtils.Empty(this.HomeCellNo))
                 {
                     phone.IsCellular = true;
-                    phone.PhoneType = Thought.vCards.vCardPhoneTypes.Home | Thought.vCards.vCardPhoneTypes.Voice;
+                    phone.PhoneType = Thought.vCards.vCardPhoneTypes.Cellular | Thought.vCards.vCardPhoneTypes.Voice;
                 }
                 else
                 {

@@ -49,6 +49,7 @@ namespace EZContactBook
       if (rk == null)
         return false;
       string path = (string)rk.GetValue(keyName);
+      rk.Close();
       if (path == null)
         return false;
       // A substring match, so a stored value with quotes or arguments around the path still
@@ -63,6 +64,7 @@ namespace EZContactBook
     {
       RegistryKey rk = Registry.CurrentUser.CreateSubKey(RUN_LOCATION);
       rk.SetValue(keyName, assemblyLocation);
+      rk.Close();
     }
 
     /// <summary>
@@ -73,6 +75,7 @@ namespace EZContactBook
       // DeleteValue throws when keyName is not present.
       RegistryKey rk = Registry.CurrentUser.CreateSubKey(RUN_LOCATION);
       rk.DeleteValue(keyName);
+      rk.Close();
     }
 
     /// <summary>
@@ -199,7 +202,7 @@ namespace EZContactBook
       for (int I = 0; I < aStr.Length; I++)
       {
         l_chr = aStr[I];
-        if (((l_chr >= 0x30 && l_chr <= 0x39) || (I == 1 && l_chr == '+') 
+        if (((l_chr >= 0x30 && l_chr <= 0x39) || (I == 0 && l_chr == '+') 
             || ((l_chr >= 0x41 && l_chr <= 0x5A) || (l_chr >= 0x61 && l_chr <= 0x7A)))) 
         {
           result = result + aStr[I];
@@ -361,7 +364,9 @@ namespace EZContactBook
           if (sizeMap.GetPixel(i, 0).R == 0)
             break;
         }
+        flagGraphics.Dispose();
       }
+      sizeMap.Dispose();
       return new SizeF(width, size.Height);
     }
 
@@ -549,8 +554,8 @@ namespace EZContactBook
     /// </summary>
     public string[] ConvertToStringArray(System.Array values)
     {
-      var theArray = new string[values.Length];
-      for (int i = 1; i <= values.Length; i++)
+      var theArray = new string[values.GetLength(1)];
+      for (int i = 1; i <= values.GetLength(1); i++)
       {
         if (values.GetValue(1, i) == null)
         {
@@ -694,7 +699,7 @@ namespace EZContactBook
         {
           if ((fmt[l_i].ToString().CompareTo(l_zChr) == 0) && (l_n > 0))
           {
-            m = APhoneNo[l_n - 1] + m;
+            m = l[l_n - 1] + m;
             l_n = l_n - 1;
           }
           else
@@ -705,7 +710,7 @@ namespace EZContactBook
         // Any characters left over after the slots are filled go in front, separated by a space.
         if (l_n > 0)
         {
-          m = APhoneNo.Substring(0, l_n) + " " + m;
+          m = l.Substring(0, l_n) + " " + m;
         }
         return m;
       }
@@ -917,11 +922,11 @@ namespace EZContactBook
     }
 
     /// <summary>
-    /// Calculate days beteewn two dates
+    /// Calculate days from ADate2 to the day and month of ADate1 in the year of ADate2
     /// </summary>
     /// <param name="ADate1">Date 1</param>
     /// <param name="ADate2">Date 2</param>
-    /// <returns>Days beteewn two dates</returns>
+    /// <returns>Days between the two dates in one year, negative when Date 1 comes first</returns>
     public int GetDaysBetween(DateTime ADate1, DateTime ADate2)
     {
       int rez = ADate1.AddYears(ADate2.Year - ADate1.Year).DayOfYear - ADate2.DayOfYear;

@@ -52,6 +52,11 @@ namespace EZContactBook.Tests
                 AnswerEditor(null);
                 TestApp.Call(main, "EditContact");
                 Assert.True(ann.SameAs(Contact.GetByID(ann.ID)));
+
+                // A second contact of the same name is selected by its own id once saved.
+                AnswerEditor((e, f) => { f["FirstName"].Text = "Ann"; f["LastName"].Text = "Lee"; f["HomePhoneNo"].Text = "555-9999"; });
+                TestApp.Call(main, "actNew_Execute", null, EventArgs.Empty);
+                Assert.Equal("555-9999", grid.SelectedRows[0].Cells["h_phone_no"].Value);
             }
             finally { TestApp.Stop(main); }
         });

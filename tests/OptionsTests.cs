@@ -39,6 +39,7 @@ namespace EZContactBook.Tests
                 Contact ann = Contact.GetByID(TestApp.Scalar("SELECT id FROM contacts"));
                 Assert.Equal(new[] { "5551234", "5551234567" }, new[] { ann.HomePhoneNo, ann.WorkPhoneNo });
                 Assert.Equal("555-1234", UUtils.FormatPhoneNo(ann.HomePhoneNo));
+                Assert.Equal("(555) 123-4567", UUtils.FormatPhoneNo("(555) 123-4567"));
             }
             finally { TestApp.Stop(main); }
         });
