@@ -467,6 +467,8 @@ namespace EZContactBook {
 							Brush fore_brush = new SolidBrush(this.dataGridView1.ForeColor);
 							bool is_selected = this.dataGridView1.SelectedRows.Contains(this.dataGridView1.Rows[e.RowIndex]);
 							if (is_selected) {
+								back_brush.Dispose();
+								fore_brush.Dispose();
 								back_brush = new SolidBrush(this.dataGridView1.RowsDefaultCellStyle.SelectionBackColor);
 								fore_brush = Brushes.White;
 							}
@@ -489,6 +491,9 @@ namespace EZContactBook {
 							RectangleF newBounds = new RectangleF(e.CellBounds.X + 1, e.CellBounds.Y + sTop,
 							                                      e.CellBounds.Width, e.CellBounds.Height);
 							u.DrawTaggedString(e.Graphics, FieldValue, e.CellStyle.Font, fore_brush, newBounds, new StringFormat(), is_selected);
+							back_brush.Dispose();
+							if (!is_selected)
+								fore_brush.Dispose();
 							// Handled stops the grid from painting the cell's default content over
 							// the custom drawing.
 							e.Handled = true;
@@ -508,7 +513,7 @@ namespace EZContactBook {
 
 		void dataGridView1_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
-			if ((e.Control) && (e.KeyCode == Keys.LButton)) {
+			if ((e.Control) && (e.KeyCode == Keys.Delete)) {
 				this.actDelete_Execute(this, null);
 				return;
 			}
@@ -575,15 +580,16 @@ namespace EZContactBook {
 		}
 
 		void ApplyFont(System.Drawing.Font AFont) {
+			System.Drawing.Font OldFont = this.Font;
 			this.Font = AFont;
 			System.Drawing.FontFamily ff = AFont.FontFamily;
 			float fs = AFont.Size;
 			foreach (Control ctrl in this.Controls) {
 				ctrl.Font = AFont;
 			}
-			// This compares this.Font, which was assigned AFont just above.
-			if ((this.Font.Name != AFont.Name) || (this.Font.Size != AFont.Size) ||
-			    (this.Font.Italic != AFont.Italic) || (this.Font.Bold != AFont.Bold)) {
+			// This compares the font the form had before AFont was assigned above.
+			if ((OldFont.Name != AFont.Name) || (OldFont.Size != AFont.Size) ||
+			    (OldFont.Italic != AFont.Italic) || (OldFont.Bold != AFont.Bold)) {
 				SaveSettings();
 			}
 			System.Drawing.FontStyle FStyle = System.Drawing.FontStyle.Regular;

@@ -29,18 +29,17 @@ namespace EZContactBook
             // means the contacts table has not been loaded yet, so no action may touch CurrentRow
             // cells until it has been.
             Boolean rowSelected = (tblContacts.Columns.Count > 0) && (dataGridView1.SelectedRows.Count == 1);
-            // Only the first personal address and the business address enable e-mail; a contact
-            // with just the additional address leaves the action disabled, although
-            // actEmail_Execute would handle that address.
+            // Any of the three addresses enables e-mail, as actEmail_Execute handles each.
             actEmail.Enabled = rowSelected && ((UUtils.GetStrValue(CurrentRow.Cells["h_email_1"].Value).Trim().Length > 0) || 
+                                               (UUtils.GetStrValue(CurrentRow.Cells["h_email_2"].Value).Trim().Length > 0) ||
                                                (UUtils.GetStrValue(CurrentRow.Cells["w_email"].Value).Trim().Length > 0));
             actOpenURL.Enabled = rowSelected && ((UUtils.GetStrValue(CurrentRow.Cells["w_web_page"].Value).Trim().Length > 0) ||
                                                  (UUtils.GetStrValue(CurrentRow.Cells["h_web_page"].Value).Trim().Length > 0));
-            // w_cell_no is not checked here, so a contact whose only number is the work cell
-            // leaves the call action disabled, although actCallPhone_Execute would list it.
+            // Each number that actCallPhone_Execute lists enables the call action.
             actCallPhone.Enabled = rowSelected && ((UUtils.GetStrValue(CurrentRow.Cells["h_phone_no"].Value).Trim().Length > 0) ||
                                                  (UUtils.GetStrValue(CurrentRow.Cells["h_cell_no"].Value).Trim().Length > 0) ||
                                                  (UUtils.GetStrValue(CurrentRow.Cells["w_phone_no"].Value).Trim().Length > 0) ||
+                                                 (UUtils.GetStrValue(CurrentRow.Cells["w_cell_no"].Value).Trim().Length > 0) ||
                                                  (UUtils.GetStrValue(CurrentRow.Cells["w_toll_free"].Value).Trim().Length > 0));
             actEdit.Enabled = rowSelected;
             // Print, delete and export actions need rows in the current group, not a selection, so
@@ -208,6 +207,7 @@ namespace EZContactBook
             wb.Navigate("about:blank", "");
             wb.Document.Write(aText);
             wb.Document.ExecCommand("Print", false, null);
+            wb.Dispose();
         }
 
         private void miPrintDetails_Click(object sender, EventArgs e)
@@ -930,10 +930,9 @@ namespace EZContactBook
             TimeSpan ts = dtFinish - dtStart;
             string s = "";
             if ((int)ts.TotalMinutes > 1)
-                s = s + ts.TotalMinutes + " min, ";
-            // The seconds value is not minutes plus seconds. It adds Seconds*1000 to the total
-            // milliseconds, so 5 seconds elapsed reports 10 sec.
-            s = s + (( ts.Seconds * 1000 + (int)ts.TotalMilliseconds) / 1000).ToString() + " sec";
+                s = s + (int)ts.TotalMinutes + " min, ";
+            // With the minutes shown, the seconds are the rest of the last minute.
+            s = s + ((int)ts.TotalMinutes > 1 ? ts.Seconds : (int)ts.TotalSeconds).ToString() + " sec";
             return s;
         }
     }

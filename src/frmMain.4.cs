@@ -126,9 +126,8 @@ namespace EZContactBook
 					catch (Exception excep)
 					{
 						str = excep.Message;
-						// A message containing "WAB DLL" gets a pointer to the help page; a match
-						// at position 0 is not treated as such.
-						if (str.IndexOf("WAB DLL") > 0)
+						// A message containing "WAB DLL" gets a pointer to the help page.
+						if (str.IndexOf("WAB DLL") > -1)
 						{
 							str = "Compatibility error exporting to Outlook - see help page for solution. Error details : " +
 								str;
@@ -340,6 +339,8 @@ namespace EZContactBook
 			}
 			catch (Exception e)
 			{
+				if (csv != null)
+					csv.Dispose();
 				MessageBox.Show(e.Message);
 				return;
 			}
@@ -481,7 +482,7 @@ namespace EZContactBook
 					if (tmpIntValue > -1)
 					{
 						bool LastAdd = false;
-						GroupID = GetGroupIDByName(dnaArray[tmpIntValue], ref LastAdd);
+						GroupID = GetGroupIDByName(UUtils.GetStrValue(dnaArray[tmpIntValue]), ref LastAdd);
 						if (LastAdd)
 							iGroupsCreateCount++;
 
@@ -718,6 +719,10 @@ namespace EZContactBook
 								else if (EMail1Type == EmailType.Home)
 								{
 									result.HomeEmail1 = e1;
+								}
+								else if (pt == EmailType.Home)
+								{
+									result.HomeEmail1 = e2;
 								}
 								if (pt == EmailType.Work)
 								{

@@ -275,8 +275,8 @@ namespace EZContactBook
 				DateTime.Today.Day.ToString(ZERO) + @".FDB";
 			DialogResult saveRes = saveFileDialog1.ShowDialog();
 			if (saveRes == DialogResult.OK) {
-				// File.Copy without overwrite throws if the target file already exists.
-				File.Copy(DatabaseName, saveFileDialog1.FileName);
+				// The save dialog has asked before an existing file is replaced.
+				File.Copy(DatabaseName, saveFileDialog1.FileName, true);
 			}
 		}
 
@@ -309,6 +309,8 @@ namespace EZContactBook
 				return;
 			}
 			FbConnection connection = GetDatabaseConnection(AFileName);
+			// Not pooled, so closing it below lets go of the backup file.
+			connection.ConnectionString += ";Pooling=false";
 			// open the connection
 			try {
 				if (connection.State == ConnectionState.Closed)
@@ -338,6 +340,8 @@ namespace EZContactBook
 				return;
 			} finally {
 				Cursor.Current = Cursors.Default;
+				FbCmdLocal.Dispose();
+				connection.Close();
 			}
 			DataRowCollection rowsBackup = tblContactsBackup.Rows;
 			try {
@@ -764,7 +768,7 @@ namespace EZContactBook
 				// import each record as the new contact
 				foreach (string s in records) {
 					if (cancel) {
-						return;
+						break;
 					}
 					// Each card is parsed from its own stream, so the vCard parser only sees one
 					// record at a time.

@@ -70,6 +70,7 @@ namespace EZContactBook {
             if (res == DialogResult.OK) {
                 IsBusiness = f.IsBusiness;
             }
+            f.Dispose();
             return s;
         }
 

@@ -606,6 +606,7 @@ namespace EZContactBook
 
 			Bitmap b = new Bitmap ( s1 ) ;
 			int ImageWidth = b . Width ;
+			b . Dispose ( ) ;
 			int x = ImageWidth - 20 ;
 			int Width = ImageWidth - 15 ;
 
@@ -713,8 +714,8 @@ namespace EZContactBook
 		#endregion
 
 		/// <summary>
-		/// Escape clears the search and moves focus to the search box. Every other key returns
-		/// false here and does not reach the base handler.
+		/// Escape clears the search and moves focus to the search box. Every other key goes on to
+		/// the base handler, which runs the menu shortcuts.
 		/// </summary>
 		protected override bool ProcessCmdKey ( ref Message msg , Keys keyData )
 		{
@@ -724,7 +725,7 @@ namespace EZContactBook
 				return true ;
 			}
 
-			return false ;
+			return base . ProcessCmdKey ( ref msg , keyData ) ;
 		}
 
 		private void edtSearch_TextChanged ( object sender , EventArgs e )
@@ -813,8 +814,6 @@ namespace EZContactBook
 			if ( imageListTreeView . Images . Count > 0 ) {
 				e . Graphics . FillRectangle ( BackgroundBrush , e . Node . Bounds ) ;
 				Font NodeFont = ( ( TreeView ) sender ) . Font ;
-				// GetHicon creates a new icon handle on every paint.
-				Icon ImageIcon = Icon . FromHandle ( ( ( Bitmap ) imageListTreeView . Images [ ContactImageIndex ] ) . GetHicon ( ) ) ;
 
 				if ( ! IsRootLevel ) {
 					if ( e . Node . NextNode == null ) {
@@ -823,12 +822,11 @@ namespace EZContactBook
 					else {
 						IsRootNodeInt = 5 ;
 					}
-					Icon RootLevelNodeImageIcon = Icon . FromHandle ( ( ( Bitmap ) imageListTreeView . Images [ IsRootNodeInt ] ) . GetHicon ( ) ) ;
-					e . Graphics . DrawIcon ( RootLevelNodeImageIcon , e . Bounds . X + 7 , e . Node . Bounds . Y ) ;
+					imageListTreeView . Draw ( e . Graphics , e . Bounds . X + 7 , e . Node . Bounds . Y , IsRootNodeInt ) ;
 				}
 				// The node icon is drawn to the left of the node text bounds, offset by the image
 				// width plus 4 px.
-				e . Graphics . DrawIcon ( ImageIcon , e . Node . Bounds . X - imageListTreeView . ImageSize . Width - 4 , e . Node . Bounds . Y ) ;
+				imageListTreeView . Draw ( e . Graphics , e . Node . Bounds . X - imageListTreeView . ImageSize . Width - 4 , e . Node . Bounds . Y , ContactImageIndex ) ;
 
 				TextRenderer . DrawText ( e . Graphics , e . Node . Text , NodeFont , e . Node . Bounds , ForegroundColor ) ;
 			}

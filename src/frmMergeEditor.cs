@@ -122,10 +122,10 @@ namespace EZContactBook
         private void LoadImportNotes()
         {
             lbImportNotes.Items.Clear();
-            if (ImportedContact.Notes != null)
+            if (ImportedContact.Notes != null || CurrContact.Notes != null)
             {
-                string[] currLines = CurrContact.Notes.Split(delimiters);
-                string[] importLines = ImportedContact.Notes.Split(delimiters);
+                string[] currLines = (CurrContact.Notes ?? "").Split(delimiters);
+                string[] importLines = (ImportedContact.Notes ?? "").Split(delimiters);
 
                 // add contact lines
                 foreach (String s in importLines)
@@ -145,10 +145,10 @@ namespace EZContactBook
         private void LoadDBNotes()
         {
             lbDatabaseNotes.Items.Clear();
-            if (ImportedContact.Notes !=null)
+            if (ImportedContact.Notes != null || CurrContact.Notes != null)
             {
-                string[] currLines = ImportedContact.Notes.Split(delimiters);
-                string[] importLines = CurrContact.Notes.Split(delimiters);
+                string[] currLines = (ImportedContact.Notes ?? "").Split(delimiters);
+                string[] importLines = (CurrContact.Notes ?? "").Split(delimiters);
 
                 // add contact lines
                 foreach (String s in importLines)
@@ -290,7 +290,7 @@ namespace EZContactBook
         private void UpdateItem(int AIndex)
         {
             // Update the value of the item by clicking
-            bool propDifferent = !(lbImportValues.Items[AIndex] == lbDatabaseValues.Items[AIndex]);
+            bool propDifferent = !Equals(lbImportValues.Items[AIndex], lbDatabaseValues.Items[AIndex]);
             if (propDifferent)
             {
                 switch (AIndex)
@@ -404,7 +404,7 @@ namespace EZContactBook
 
             // Draw the bottom border for the item.
             if (e.Index < lbImportValues.Items.Count - 1)
-                e.Graphics.DrawLine(new Pen(Brushes.LightSlateGray),
+                e.Graphics.DrawLine(Pens.LightSlateGray,
                     new Point(e.Bounds.Left, e.Bounds.Bottom - 1),
                     new Point(e.Bounds.Right, e.Bounds.Bottom - 1));
 
@@ -508,7 +508,7 @@ namespace EZContactBook
 
             // Draw the bottom border for the item.
             if (e.Index < lbColumnNames.Items.Count - 1)
-                e.Graphics.DrawLine(new Pen(Brushes.LightSlateGray),
+                e.Graphics.DrawLine(Pens.LightSlateGray,
                     new Point(e.Bounds.Left, e.Bounds.Bottom - 1),
                     new Point(e.Bounds.Right, e.Bounds.Bottom - 1));
 
@@ -530,7 +530,7 @@ namespace EZContactBook
 
             // Draw the bottom border for the item.
             if (e.Index < lbDatabaseValues.Items.Count - 1)
-                e.Graphics.DrawLine(new Pen(Brushes.LightSlateGray),
+                e.Graphics.DrawLine(Pens.LightSlateGray,
                     new Point(e.Bounds.Left, e.Bounds.Bottom - 1),
                     new Point(e.Bounds.Right, e.Bounds.Bottom - 1));
 
@@ -614,6 +614,7 @@ namespace EZContactBook
             for (int i = 0; i < AListBox.Items.Count; i++)
                 hzSize = Math.Max(hzSize, (int)(g.MeasureString(AListBox.Items[i].ToString(), 
                     AListBox.Font).Width));
+            g.Dispose();
             return hzSize;
         }
 

@@ -63,6 +63,35 @@ namespace EZContactBook.Tests
 
         [Fact]
         public void DatabaseBackupRoundTrip() => TestApp.Run(() => RoundTrip("actDatabaseBackup_Execute", (main, file) => TestApp.Call(main, "ImportFromDatabaseFile", file)));
+
+        [Fact]
+        public void VCardKeepsAWorkCellAsACellNumber()
+        {
+            var card = new Thought.vCards.vCard();
+            new Contact { FirstName = "Di", LastName = "Lee", WorkCellNo = "5557777" }.CopyToVCardItem(card);
+            Contact back = new Contact();
+            back.CopyFromVCardItem(card);
+            Assert.Equal(new[] { "", "5557777" }, new[] { back.HomePhoneNo, back.HomeCellNo });
+        }
+
+        [Fact]
+        public void BackupReplacesAnExistingFile() => TestApp.Run(() =>
+        {
+            frmMain main = TestApp.Start();
+            try
+            {
+                MainWindowTests.AddContact(MainWindowTests.AddGroup(main, "Friends"), "Ann", "Lee");
+                TestApp.AnswerDialogs(f => f is DialogForm ? DialogResult.OK : DialogResult.Yes);
+                TestApp.Get<SaveFileDialog>(main, "saveFileDialog1").InitialDirectory = TestApp.UserFolder;
+                TestApp.Call(main, "actDatabaseBackup_Execute", null, EventArgs.Empty);
+                string file = TestApp.Get<SaveFileDialog>(main, "saveFileDialog1").FileName;
+                File.WriteAllText(file, "old");
+                TestApp.AnswerDialogs(f => f is DialogForm ? DialogResult.OK : DialogResult.Yes);
+                TestApp.Call(main, "actDatabaseBackup_Execute", null, EventArgs.Empty);
+                Assert.Equal(new FileInfo(TestApp.Get<string>(main, "DatabaseName")).Length, new FileInfo(file).Length);
+            }
+            finally { TestApp.Stop(main); }
+        });
     
         static string Csv(string name, params string[] lines)
         {
@@ -104,6 +133,24 @@ namespace EZContactBook.Tests
         });
 
         [Fact]
+        public void ShortRowsImportAndAHomeEMailAfterAWorkOneIsKept() => TestApp.Run(() =>
+        {
+            frmMain main = TestApp.Start();
+            try
+            {
+                MainWindowTests.AddGroup(main, "Friends");
+                TestApp.Call(main, "ImportFromCSVFile", Csv("short.csv", "First Name,Last Name,Group", "Ann,Lee,Friends", "Bob,Day"));
+                Assert.NotNull(TestApp.Call(main, "IsContactFoundByName", "Bob", "Day"));
+
+                TestApp.Call(main, "ImportFromGoogleCSVFile", Csv("mails.csv", "Name,Given Name,Family Name,Group Membership,E-mail 1 - Type,E-mail 1 - Value,E-mail 2 - Type,E-mail 2 - Value",
+                    ",Cy,Fox,* Friends,* Work,cy@acme.example,* Home,cy@home.example"));
+                Contact cy = (Contact)TestApp.Call(main, "IsContactFoundByName", "Cy", "Fox");
+                Assert.Equal(new[] { "cy@home.example", "cy@acme.example" }, new[] { cy.HomeEmail1, cy.WorkEmail });
+            }
+            finally { TestApp.Stop(main); }
+        });
+
+        [Fact]
         public void DroppedFilesAreImportedByTheirExtension() => TestApp.Run(() =>
         {
             frmMain main = TestApp.Start();
@@ -132,6 +179,25 @@ namespace EZContactBook.Tests
                 Assert.False((bool)TestApp.Call(main, "IsValidGoogleCSVFile", Csv("g2.csv", "Name,Family Name,Group Membership"), false));
                 Assert.False((bool)TestApp.Call(main, "IsValidGoogleCSVFile", Csv("g3.csv", "Name,Given Name,Group Membership"), false));
                 Assert.Equal(new[] { "Column 'Group Membership' not found, import is not possible.\nPlease check if the file is really an export from GMail.", "Column 'Given Name' not found - cannot import", "Column 'Family Name' not found - cannot import" }, TestApp.Messages);
+            }
+            finally { TestApp.Stop(main); }
+        });
+
+        [Fact]
+        public void MergeEditorShowsTheNotesOfEitherSideAlone() => TestApp.Run(() =>
+        {
+            frmMain main = TestApp.Start();
+            try
+            {
+                foreach (bool inDatabase in new[] { true, false })
+                    using (frmMergeEditor merge = new frmMergeEditor())
+                    {
+                        merge.CurrContact = new Contact { FirstName = "Ann", LastName = "Lee", Notes = inDatabase ? "likes tea" : null };
+                        merge.ImportedContact = new Contact { FirstName = "Ann", LastName = "Lee", Notes = inDatabase ? null : "likes tea" };
+                        merge.Initialize();
+                        ListBox notes = TestApp.Get<ListBox>(merge, inDatabase ? "lbDatabaseNotes" : "lbImportNotes");
+                        Assert.Equal(new object[] { "likes tea" }, notes.Items.Cast<object>());
+                    }
             }
             finally { TestApp.Stop(main); }
         });
@@ -166,6 +232,13 @@ namespace EZContactBook.Tests
                 TestApp.Messages.Clear();
                 TestApp.Call(main, "ImportFromCSVFile", file);
                 Assert.Equal(3, TestApp.Scalar("SELECT COUNT(*) FROM contacts WHERE h_city = 'Old'"));
+
+                // The vCard import reports what it did before the cancel.
+                TestApp.Scalar("UPDATE contacts SET h_city = 'New' WHERE first_name = 'Ann'");
+                File.WriteAllText(file = Path.Combine(TestApp.UserFolder, "changed.vcf"), string.Join("\r\n", new[] { "Ann", "Bob", "Cy" }.Select(n =>
+                    "BEGIN:VCARD\r\nVERSION:3.0\r\nN:Lee;" + n + "\r\nADR;TYPE=HOME:;;;New;;;\r\nEND:VCARD")));
+                TestApp.Call(main, "ImportFromVCardFile", file);
+                Assert.Contains(" - Import canceled", TestApp.Messages.Last());
             }
             finally { TestApp.Stop(main); }
         });

@@ -74,6 +74,7 @@ namespace EZContactBook.Tests
         public static void AnswerDialogs(Func<Form, DialogResult> answer)
         {
             Answer = answer;
+            clicked.Clear();
             if (timer != null) timer.Dispose();
             timer = new Timer { Interval = 50 };
             timer.Tick += delegate
