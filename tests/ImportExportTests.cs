@@ -86,6 +86,7 @@ namespace EZContactBook.Tests
                 TestApp.Call(main, "actDatabaseBackup_Execute", null, EventArgs.Empty);
                 string file = TestApp.Get<SaveFileDialog>(main, "saveFileDialog1").FileName;
                 File.WriteAllText(file, "old");
+                // Answered anew: Mono shows the same file dialog form again.
                 TestApp.AnswerDialogs(f => f is DialogForm ? DialogResult.OK : DialogResult.Yes);
                 TestApp.Call(main, "actDatabaseBackup_Execute", null, EventArgs.Empty);
                 Assert.Equal(new FileInfo(TestApp.Get<string>(main, "DatabaseName")).Length, new FileInfo(file).Length);
